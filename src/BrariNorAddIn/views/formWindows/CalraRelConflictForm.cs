@@ -1,0 +1,66 @@
+using System;
+using System.Collections.Generic;
+using System.Windows.Forms;
+
+namespace BrariNor.view
+{
+    public partial class CalraRelConfilctForm : CalraRelForm
+    {
+
+        public CalraRelConfilctForm(List<model.CalraRelConfilct> konfliktliste)
+        {
+            this.InitializeComponent();
+            calraRelConfilctBindingSource.DataSource = konfliktliste;
+        }
+
+        private void resolve_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.OK;
+        }
+
+        private void cancel_Click(object sender, EventArgs e)
+        {
+            this.DialogResult = DialogResult.Cancel;
+        }
+
+        private void dataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
+        {
+            model.CalraRelConfilct calraRelConflict = (model.CalraRelConfilct)this.dataGridView.CurrentRow.DataBoundItem;
+            if (calraRelConflict.olItem != null)
+            {
+                this.setOLItemForm(calraRelConflict.olItem);
+            }
+            if (calraRelConflict.calraRelItem != null)
+            {
+                this.setCalraRelItemForm(calraRelConflict.calraRelItem);
+            }
+        }
+
+        /// <summary>
+        /// Gibt die CalraRelConflict-Objekte mit entsprechend eingetragener Benutzerentscheidung zurück.
+        /// </summary>
+        /// <returns>Die entsprechenden CalraRelConflict-Objekte</returns>
+        public System.Collections.Generic.IList<model.CalraRelConfilct> getResults()
+        {
+            return (System.Collections.Generic.IList<model.CalraRelConfilct>)this.calraRelConfilctBindingSource.List;
+        }
+
+        public void setOLItemForm(Microsoft.Office.Interop.Outlook.AppointmentItem olItem)
+        {
+            this.subjectOL.Text = olItem.Subject;
+            this.cityOL.Text = olItem.Location;
+            this.beginnOL.Text = olItem.Start.ToString("g");
+            this.endOL.Text = olItem.End.ToString("g");
+            this.messageOL.Text = BrariNor.control.BrariNorSession.SanitizeForXml(olItem.Body);
+        }
+
+        public void setCalraRelItemForm(System.Xml.XmlNode calraRelItem)
+        {
+            this.tSubject.Text = calraRelItem.Attributes.GetNamedItem("subject").Value;
+            this.tCity.Text = calraRelItem.Attributes.GetNamedItem("location").Value;
+            this.tBeginn.Text = calraRelItem.Attributes.GetNamedItem("start").Value;
+            this.tEnd.Text = calraRelItem.Attributes.GetNamedItem("end").Value;
+            this.tMessage.Text = calraRelItem.Attributes.GetNamedItem("body").Value;
+        }
+    }
+}
