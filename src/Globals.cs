@@ -8,6 +8,7 @@ namespace BrariNor
     internal sealed partial class Globals
     {
         private static Microsoft.Office.Tools.Outlook.Factory _factory;
+        private static CalraRelAddIn _CalraRelAddIn;
         private static ThisRibbonCollection _ThisRibbonCollection;
         private static ThisFormRegionCollection _ThisFormRegionCollection;
 

@@ -488,7 +488,7 @@ namespace BrariNor.control
                                 DialogResult dialogResult = form.ShowDialog();
                                 if (dialogResult == DialogResult.OK)
                                 {
-                                    List<CalraRelConfilct> confictResults = form.getResults();
+                                    IList<CalraRelConfilct> confictResults = form.getResults();
                                     foreach (CalraRelConfilct confictResult in confictResults)
                                     {
                                         if (!confictResult.takeOL || !confictResult.takeCalraRel)
@@ -894,7 +894,7 @@ namespace BrariNor.control
                     {
                         log.Info("Deleting and releasing from outlook");
                         objItem.Delete();
-                        Marshal.ReleaseComObject(objItem);
+                        if (Marshal.IsComObject(objItem)) Marshal.ReleaseComObject(objItem);
                     }
                 }
 
@@ -919,7 +919,7 @@ namespace BrariNor.control
                 {
                     objItem.Delete();
                 }
-                Marshal.ReleaseComObject(objItem);
+                if (Marshal.IsComObject(objItem)) Marshal.ReleaseComObject(objItem);
             }
 
         }
@@ -1025,12 +1025,12 @@ namespace BrariNor.control
                 }
 
 
-                Marshal.ReleaseComObject(recurrencePattern);
+                if (Marshal.IsComObject(recurrencePattern)) Marshal.ReleaseComObject(recurrencePattern);
             }
             objNewItem.Save();
             objNewItem.Close(OlInspectorClose.olSave);
             string outlookId = objNewItem.EntryID;
-            Marshal.ReleaseComObject(objNewItem);
+            if (Marshal.IsComObject(objNewItem)) Marshal.ReleaseComObject(objNewItem);
             objNewItem = getOutlookAppointment(outlookId);
 
             XmlNode exceptionsNodes = termin.SelectSingleNode("pattern");
@@ -1075,7 +1075,7 @@ namespace BrariNor.control
             }              
             catch (Exception) { };
 
-            Marshal.ReleaseComObject(objNewItem);
+            if (Marshal.IsComObject(objNewItem)) Marshal.ReleaseComObject(objNewItem);
             objNewItem = getOutlookAppointment(outlookId);
             XmlAttribute attribute = null;
 
@@ -1206,7 +1206,7 @@ namespace BrariNor.control
                     recurrencePattern.StartTime = DateTime.Parse(termin.Attributes.GetNamedItem("start").Value, CultureInfo.CreateSpecificCulture("de-DE"));
                     recurrencePattern.EndTime = DateTime.Parse(termin.Attributes.GetNamedItem("end").Value, CultureInfo.CreateSpecificCulture("de-DE"));
 
-                    Marshal.ReleaseComObject(recurrencePattern);
+                    if (Marshal.IsComObject(recurrencePattern)) Marshal.ReleaseComObject(recurrencePattern);
 
 
                     objItem.Save();
@@ -1300,7 +1300,7 @@ namespace BrariNor.control
             attTermin = doc.CreateAttribute("", "type", "");
             attTermin.Value = termin.Attributes.GetNamedItem("type").Value;
             terminChanged.Attributes.Append(attTermin);
-            Marshal.ReleaseComObject(objItem);
+            if (Marshal.IsComObject(objItem)) Marshal.ReleaseComObject(objItem);
             return terminChanged;
         }
 

@@ -23,7 +23,7 @@ namespace BrariNor.control
             root.SetAttribute("username", appSettings.Settings["user"].Value);
             root.SetAttribute("password", "XXXXXXXX");
             log.Info(root.OuterXml);
-            root.SetAttribute("password", Encrypt.DecryptString(appSettings.Settings["password"].Value, "PASSWORD_KEY_PLACEHOLDER"));
+            root.SetAttribute("password", Encrypt.DecryptString(appSettings.Settings["password"].Value, "<encryption-key>"));
 
             log.Info("End getLoginXML");
             return root;
