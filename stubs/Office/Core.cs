@@ -9,7 +9,6 @@ namespace Microsoft.Office.Core
 
     public interface IRibbonUI
     {
-        void Invalidate();
     }
 
     public interface IRibbonControl
@@ -17,5 +16,27 @@ namespace Microsoft.Office.Core
         string Id { get; }
         object Context { get; }
         string Tag { get; }
+    }
+}
+
+namespace Microsoft.Office.Core
+{
+    /// <summary>The host's ribbon, handed to the onLoad callback.</summary>
+    public class HostRibbonUI : IRibbonUI
+    {
+    }
+
+    /// <summary>The host's ribbon control handed to a callback: its id and where it was pressed.</summary>
+    public class HostRibbonControl : IRibbonControl
+    {
+        public HostRibbonControl(string id, object context)
+        {
+            Id = id;
+            Context = context;
+        }
+
+        public string Id { get; }
+        public object Context { get; }
+        public string Tag => "";
     }
 }
