@@ -14,16 +14,16 @@ namespace BrariNor.Tests
         public void passwordSavedBySettingsWindowIsSentInClearByLogin()
         {
             // the settings window encrypts with this key; getLoginXML must decrypt with the same one
-            Settings.set("password", Encrypt.EncryptString("geheim", "<encryption-key>"));
+            string old = Settings.set("password", Encrypt.EncryptString("gehe1m", "<encryption-key>"));
             try
             {
                 var login = BrariNorSession.getLoginXML(new System.Xml.XmlDocument());
-                Assert.Equal("geheim", login.GetAttribute("password"));
+                Assert.Equal("gehe1m", login.GetAttribute("password"));
                 Assert.Equal("", Encrypt.DecryptString(Encrypt.EncryptString("", "<encryption-key>"), "<encryption-key>"));
             }
             finally
             {
-                Settings.set("password", "");
+                Settings.set("password", old);
             }
         }
 
@@ -47,14 +47,14 @@ namespace BrariNor.Tests
         [Fact]
         public void calendarFilterTakesSettingsAndMatchesByAppointmentType()
         {
-            Settings.set("selectedCalender", "CAL1");
-            Settings.set("appointmentType", "2");
-            Settings.set("resolveconflict", "4");
+            string calendar = Settings.set("selectedCalender", "CAL1");
+            string type = Settings.set("appointmentType", "2");
+            string resolve = Settings.set("resolveconflict", "3");
             try
             {
                 CalraRelCalendarFilter filter = new CalraRelCalendarFilter();
                 Assert.Equal("CAL1", filter.mOutlookKalenderId);
-                Assert.Equal("4", filter.resolveconflict);
+                Assert.Equal("3", filter.resolveconflict);
                 Assert.False(string.IsNullOrEmpty(filter.assemblyVersion));
 
                 AppointmentItem privateItem = (AppointmentItem)new Application().Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar).Items.Add(OlItemType.olAppointmentItem);
@@ -71,9 +71,9 @@ namespace BrariNor.Tests
             }
             finally
             {
-                Settings.set("selectedCalender", "");
-                Settings.set("appointmentType", "");
-                Settings.set("resolveconflict", "");
+                Settings.set("selectedCalender", calendar);
+                Settings.set("appointmentType", type);
+                Settings.set("resolveconflict", resolve);
             }
         }
 
