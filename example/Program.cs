@@ -9,6 +9,7 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using System.Xml;
+using Timer = System.Windows.Forms.Timer;
 using Microsoft.Office.Core;
 using Microsoft.Office.Interop.Outlook;
 
@@ -24,6 +25,8 @@ namespace BrariNor.Example
             Microsoft.Office.Interop.Outlook.Application outlook = new Microsoft.Office.Interop.Outlook.Application();
             fill(outlook, file);
 
+            // Outlook starts its add-ins on its window thread, whose message loop runs their timers and tasks
+            System.Threading.SynchronizationContext.SetSynchronizationContext(new WindowsFormsSynchronizationContext());
             CalraRelAddIn addIn = new CalraRelAddIn();
             addIn.Load(outlook);
             IRibbonExtensibility ribbon = (IRibbonExtensibility)addIn.RequestService(typeof(IRibbonExtensibility).GUID);
@@ -133,7 +136,10 @@ namespace BrariNor.Example
             }
             Controls.Add(items);
             Controls.Add(buttons);
-            Activated += (sender, e) => refresh();
+            // the add-in's windows are modeless: show what they changed
+            Timer timer = new Timer { Interval = 1000 };
+            timer.Tick += (sender, e) => refresh();
+            timer.Start();
             refresh();
         }
 
@@ -166,13 +172,12 @@ namespace BrariNor.Example
         private void refresh()
         {
             List<object> selected = outlook.ActiveExplorer().Selection.OfType<object>().ToList();
-            items.BeginUpdate();
-            items.Items.Clear();
+            List<string> lines = new List<string>();
             shown.Clear();
             foreach (MailItem mail in outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderInbox).Items)
             {
                 shown.Add(mail);
-                items.Items.Add("Mail: " + mail.Subject + "  (from " + mail.SenderEmailAddress + ", " + mail.ReceivedTime.ToString("g") + ")");
+                lines.Add("Mail: " + mail.Subject + "  (from " + mail.SenderEmailAddress + ", " + mail.ReceivedTime.ToString("g") + ")");
             }
             MAPIFolder calendar = outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
             foreach (MAPIFolder folder in new[] { calendar }.Concat(calendar.Folders.OfType<MAPIFolder>()))
@@ -180,11 +185,18 @@ namespace BrariNor.Example
                 foreach (AppointmentItem appointment in folder.Items)
                 {
                     shown.Add(appointment);
-                    items.Items.Add("Appointment in " + folder.Name + ": " + appointment.Subject + "  (" + appointment.Start.ToString("g") + " - "
+                    lines.Add("Appointment in " + folder.Name + ": " + appointment.Subject + "  (" + appointment.Start.ToString("g") + " - "
                         + appointment.End.ToString("t") + (appointment.IsRecurring ? ", recurring, " + appointment.GetRecurrencePattern().Exceptions.Count + " exceptions" : "")
                         + (appointment.Categories != "" ? ", category " + appointment.Categories : "") + ")");
                 }
             }
+            if (lines.SequenceEqual(items.Items.Cast<string>()))
+            {
+                return;
+            }
+            items.BeginUpdate();
+            items.Items.Clear();
+            items.Items.AddRange(lines.ToArray());
             for (int i = 0; i < shown.Count; i++)
             {
                 if (selected.Contains(shown[i]))

@@ -45,6 +45,7 @@ namespace CrmServer
                 {
                     continue;
                 }
+                appointment.SetAttribute("outlookCalendar", filter.GetAttribute("outlookCalender"));
                 string olmodified = appointment.GetAttribute("olmodified");
                 bool outlookChanged = olmodified != "" && olmodified != termin.GetAttribute("lastModificationTime");
                 bool crmChanged = appointment.GetAttribute("changed") == "true";

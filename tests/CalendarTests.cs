@@ -1,0 +1,122 @@
+using System;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml;
+using BrariNor.model;
+using BrariNor.view;
+using Microsoft.Office.Interop.Outlook;
+using Xunit;
+
+namespace BrariNor.Tests
+{
+    [Collection("BrariNor")]
+    public class CalendarTests : IDisposable
+    {
+        private readonly Host host;
+        private readonly MAPIFolder calendar;
+        private readonly string oldCalendar;
+
+        public CalendarTests(Host host)
+        {
+            this.host = host;
+            host.resetCrm();
+            calendar = host.outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar).Folders.Add("Test " + Guid.NewGuid().ToString("N"));
+            oldCalendar = Settings.set("selectedCalender", calendar.EntryID);
+        }
+
+        public void Dispose()
+        {
+            Host.closeAll();
+            Settings.set("selectedCalender", oldCalendar);
+        }
+
+        private AppointmentItem appointment(string subject, DateTime start)
+        {
+            AppointmentItem item = (AppointmentItem)calendar.Items.Add(OlItemType.olAppointmentItem);
+            item.Subject = subject;
+            item.Start = start;
+            item.Duration = 60;
+            item.Location = "Office";
+            item.Save();
+            return item;
+        }
+
+        private XmlElement crmAppointment(string subject) =>
+            host.crm().SelectNodes("/crm/appointments/appointment").OfType<XmlElement>().FirstOrDefault(a => a.GetAttribute("subject") == subject);
+
+        private AppointmentItem outlookAppointment(string subject) => calendar.Items.OfType<AppointmentItem>().FirstOrDefault(a => a.Subject == subject);
+
+        /// <summary>Ribbon: calendar sync, then Synchronize in the filter window.</summary>
+        private void synchronize(Dialogs dialogs, bool onlySelected = false)
+        {
+            host.press("CalraRelCalendarSync", host.outlook.ActiveExplorer());
+            CalraRelAppointmentSyncFilterForm form = Host.open<CalraRelAppointmentSyncFilterForm>();
+            if (onlySelected)
+            {
+                Host.control<RadioButton>(form, "selectedAppointments").Checked = true;
+            }
+            Host.control<Button>(form, "btnAppSync").PerformClick();
+        }
+
+        [Fact]
+        public void calendarSyncExchangesBothWaysAndResolvesConflictsAsChosen()
+        {
+            AppointmentItem mine = appointment("Customer visit", new DateTime(2026, 12, 16, 10, 0, 0));
+            using (Dialogs dialogs = new Dialogs())
+            {
+                synchronize(dialogs);
+                Assert.Contains("1 stored and 0 updated from Outlook, 2 added to", dialogs.messages.Last());
+            }
+            Assert.Equal(mine.EntryID, crmAppointment("Customer visit").GetAttribute("outlookid"));
+            AppointmentItem kickOff = outlookAppointment("Kick-off Alpha Website");
+            Assert.Equal(new DateTime(2026, 12, 14, 10, 0, 0), kickOff.Start);
+            Assert.Equal(OlImportance.olImportanceHigh, kickOff.Importance);
+            Assert.Equal(15, kickOff.ReminderMinutesBeforeStart);
+            RecurrencePattern weekly = outlookAppointment("Jour fixe").GetRecurrencePattern();
+            Assert.Equal(OlRecurrenceType.olRecursWeekly, weekly.RecurrenceType);
+            Assert.Equal(OlDaysOfWeek.olMonday, weekly.DayOfWeekMask);
+            Assert.Equal(new DateTime(2027, 1, 25), weekly.PatternEndDate);
+            Assert.NotNull(weekly.GetOccurrence(new DateTime(2026, 12, 21, 9, 0, 0)));
+            Assert.ThrowsAny<System.Exception>(() => weekly.GetOccurrence(new DateTime(2026, 12, 28, 9, 0, 0)));
+
+            // the CRM's side: a change, a delete, and a change where Outlook changed too
+            XmlDocument crm = host.crm();
+            XmlElement changed = (XmlElement)crm.SelectSingleNode("//appointment[@timoid='A1']");
+            changed.SetAttribute("subject", "Kick-off moved");
+            changed.SetAttribute("start", "14.12.2026 14:00:00");
+            changed.SetAttribute("end", "14.12.2026 15:30:00");
+            changed.SetAttribute("changed", "true");
+            ((XmlElement)crm.SelectSingleNode("//appointment[@timoid='A2']")).SetAttribute("deleted", "true");
+            XmlElement both = (XmlElement)crm.SelectSingleNode("//appointment[@subject='Customer visit']");
+            both.SetAttribute("subject", "Customer visit (CRM)");
+            both.SetAttribute("changed", "true");
+            crm.Save(host.dataPath);
+            Thread.Sleep(1100);
+            mine.Subject = "Customer visit (Outlook)";
+            mine.Save();
+
+            using (Dialogs dialogs = new Dialogs())
+            {
+                string conflict = null;
+                dialogs.other = form =>
+                {
+                    CalraRelConfilctForm conflicts = (CalraRelConfilctForm)form;
+                    CalraRelConfilct only = conflicts.getResults().Single();
+                    conflict = only.infoOL + " / " + only.infoCalraRel;
+                    only.takeOL = true;
+                    Host.control<Button>(form, "resolve").PerformClick();
+                };
+                synchronize(dialogs);
+                Assert.Contains("Customer visit (Outlook)", conflict);
+                Assert.Contains("Customer visit (CRM)", conflict);
+                Assert.Contains("1 changed in Outlook, 1 conflicts resolved with Outlook's version", dialogs.messages.Last());
+            }
+            Assert.Equal(new DateTime(2026, 12, 14, 14, 0, 0), outlookAppointment("Kick-off moved").Start);
+            Assert.Null(outlookAppointment("Jour fixe"));
+            Assert.Equal("Customer visit (Outlook)", outlookAppointment("Customer visit (Outlook)").Subject);
+            Assert.Equal(mine.EntryID, crmAppointment("Customer visit (Outlook)").GetAttribute("outlookid"));
+            Assert.Equal("false", crmAppointment("Kick-off moved").GetAttribute("changed"));
+        }
+    }
+}
