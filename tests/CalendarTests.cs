@@ -118,5 +118,61 @@ namespace BrariNor.Tests
             Assert.Equal(mine.EntryID, crmAppointment("Customer visit (Outlook)").GetAttribute("outlookid"));
             Assert.Equal("false", crmAppointment("Kick-off moved").GetAttribute("changed"));
         }
+    
+        [Fact]
+        public void onlySelectedAppointmentsAreSent()
+        {
+            AppointmentItem chosen = appointment("Chosen", new DateTime(2026, 12, 17, 9, 0, 0));
+            appointment("Not chosen", new DateTime(2026, 12, 17, 11, 0, 0));
+            host.select(chosen);
+            using (Dialogs dialogs = new Dialogs())
+            {
+                synchronize(dialogs, true);
+                Assert.Contains("1 stored and 0 updated from Outlook, 0 added to", dialogs.messages.Last());
+            }
+            Assert.NotNull(crmAppointment("Chosen"));
+            Assert.Null(crmAppointment("Not chosen"));
+            Assert.Null(outlookAppointment("Jour fixe"));
+        }
+
+        [Fact]
+        public void periodicSyncRunsWithStoredIntervalAndCalendarsWithoutMessages()
+        {
+            AppointmentItem mine = appointment("Team lunch", new DateTime(2026, 12, 18, 12, 0, 0));
+            using (Dialogs dialogs = new Dialogs())
+            {
+                // what autoSync's timer calls
+                Globals.CalraRelAddIn.appSync.syncMethod();
+                Assert.Empty(dialogs.messages);
+            }
+            Assert.Equal(mine.EntryID, crmAppointment("Team lunch").GetAttribute("outlookid"));
+            Assert.Equal("1", crmAppointment("Team lunch").GetAttribute("calendar"));
+            Assert.NotNull(outlookAppointment("Kick-off Alpha Website"));
+        }
+
+        [Fact]
+        public void cleanUpDeletesWhatTheCrmSyncedIntoTheChosenCalendar()
+        {
+            AppointmentItem synced = appointment("Synced", new DateTime(2026, 12, 21, 9, 0, 0));
+            AppointmentItem own = appointment("Own", new DateTime(2026, 12, 22, 9, 0, 0));
+            XmlDocument crm = host.crm();
+            XmlElement linked = crm.CreateElement("appointment");
+            linked.SetAttribute("outlookid", synced.EntryID);
+            linked.SetAttribute("outlookCalendar", calendar.EntryID);
+            crm.SelectSingleNode("/crm/appointments").AppendChild(linked);
+            crm.Save(host.dataPath);
+
+            host.press("CalraRelSetting", host.outlook.ActiveExplorer());
+            BrariNorSettingsView settings = Host.open<BrariNorSettingsView>();
+            Host.control<TabControl>(settings, "syncSettings").SelectedIndex = 1;
+            Host.control<ComboBox>(settings, "selectedCalender").SelectedValue = calendar.EntryID;
+            using (Dialogs dialogs = new Dialogs())
+            {
+                Host.control<Button>(settings, "btnClean").PerformClick();
+                Assert.Equal("Done.", dialogs.messages.Last());
+            }
+            Assert.Null(outlookAppointment("Synced"));
+            Assert.NotNull(outlookAppointment("Own"));
+        }
     }
 }

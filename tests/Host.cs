@@ -98,7 +98,11 @@ namespace BrariNor.Tests
             return mail;
         }
 
-        public static T open<T>() where T : Form => Application.OpenForms.OfType<T>().LastOrDefault();
+        public static T open<T>() where T : Form
+        {
+            Application.DoEvents();
+            return Application.OpenForms.OfType<T>().LastOrDefault();
+        }
 
         public static T control<T>(Control parent, string name) where T : Control => parent.Controls.Find(name, true).OfType<T>().First();
 

@@ -39,5 +39,24 @@ namespace BrariNor.Tests
             Assert.Equal("Send to CRM", Example.Program.callback(host.ribbon, "GetLabel4CalraRelAutoSync", null));
             Assert.Equal("Create CalraRel ToDo", Example.Program.callback(host.ribbon, "GetLabel4CalraRelToDoMenuSync", null));
         }
+
+        [Fact]
+        public void iniFileIsPreferredOverTheConfig()
+        {
+            string ini = Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), "BrariNor/settings.ini");
+            BrariNor.control.IniFile file = new BrariNor.control.IniFile(ini);
+            file.Write("timeinterval", "7", "settings");
+            string old = Settings.set("timeinterval", "2");
+            try
+            {
+                Globals.CalraRelAddIn.appSync.createIniFile();
+                Assert.Equal("7", System.Configuration.ConfigurationManager.OpenExeConfiguration(System.Configuration.ConfigurationUserLevel.None).AppSettings.Settings["timeinterval"].Value);
+            }
+            finally
+            {
+                file.Write("timeinterval", old, "settings");
+                Settings.set("timeinterval", old);
+            }
+        }
     }
 }
