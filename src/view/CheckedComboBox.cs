@@ -22,6 +22,7 @@ namespace BrariNor.view
             host.Margin = Padding.Empty;
             host.Padding = Padding.Empty;
             this.dropDown.Padding = Padding.Empty;
+            this.dropDown.AutoSize = false;
             this.dropDown.Items.Add(host);
         }
 
@@ -52,9 +53,12 @@ namespace BrariNor.view
         protected override void OnDropDown(EventArgs e)
         {
             base.OnDropDown(e);
+            this.list.Font = this.Font;
+            this.list.IntegralHeight = false;
             this.list.Width = this.Width;
-            this.list.Height = Math.Max(1, Math.Min(this.list.Items.Count, this.MaxDropDownItems)) * this.list.ItemHeight + 4;
+            this.list.Height = Math.Max(1, Math.Min(this.list.Items.Count, this.MaxDropDownItems)) * (this.Font.Height + 6) + 4;
             this.dropDown.Items[0].Size = this.list.Size;
+            this.dropDown.Size = new System.Drawing.Size(this.list.Width + 2, this.list.Height + 4);
             this.dropDown.Show(this, 0, this.Height);
         }
 
