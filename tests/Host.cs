@@ -43,6 +43,9 @@ namespace BrariNor.Tests
             Settings.set("user", "anna");
             Settings.set("password", Encrypt.EncryptString("geheim", "<encryption-key>"));
             Settings.set("timocalendar", "1");
+            Settings.set("timocalendarName", "Team calendar");
+            Settings.set("appointmentType", "1");
+            Settings.set("appointmentcategory", "");
             Settings.set("timeinterval", "1");
             Settings.set("resolveconflict", "4");
             Settings.set("syncType", "1");
