@@ -41,9 +41,6 @@ namespace Microsoft.Office.Interop.Outlook
         public NameSpace GetNamespace(string type) => running;
 
         public Explorer ActiveExplorer() => running.explorer;
-
-        /// <summary>Ends the running Outlook; the next Application starts an empty one.</summary>
-        public void Quit() => running = null;
     }
 
     public class NameSpace
@@ -99,7 +96,7 @@ namespace Microsoft.Office.Interop.Outlook
 
         public string DisplayName { get; }
         public string FilePath { get; }
-        public OlExchangeStoreType ExchangeStoreType { get; set; } = OlExchangeStoreType.olNotExchange;
+        public OlExchangeStoreType ExchangeStoreType => OlExchangeStoreType.olNotExchange;
 
         public MAPIFolder GetDefaultFolder(OlDefaultFolders folderType) =>
             folderType == OlDefaultFolders.olFolderCalendar ? calendar : inbox;
@@ -162,8 +159,6 @@ namespace Microsoft.Office.Interop.Outlook
 
         public int Count => list.Count;
 
-        public object this[int index] => list[index - 1];
-
         /// <summary>A new, unsaved item of this folder; Save puts it into the folder.</summary>
         public object Add(object type = null)
         {
@@ -210,8 +205,6 @@ namespace Microsoft.Office.Interop.Outlook
     public class Categories : IEnumerable
     {
         private readonly List<Category> list = new List<Category>();
-
-        public int Count => list.Count;
 
         public Category Add(string name)
         {
@@ -290,8 +283,6 @@ namespace Microsoft.Office.Interop.Outlook
     public class Recipients : IEnumerable
     {
         private readonly List<Recipient> list = new List<Recipient>();
-
-        public int Count => list.Count;
 
         public Recipient Add(string name)
         {
