@@ -358,34 +358,36 @@ namespace CrmServer
 
         private static string id(XmlElement element) => element == null ? "-1" : element.GetAttribute("id");
 
+        /// <summary>The contact's id and name where it belongs to this owner, else "-1" and "".</summary>
+        private string contactId(XmlElement owner) => owner == null ? "-1" : id(contact);
+
+        private string contactName(XmlElement owner) => owner != null && contact != null ? nameOf(contact) : "";
+
         public void appendResult(XmlElement answer)
         {
-            XmlElement result = Program.add(answer, "searchResult",
-                "customerId", id(customer), "customerName", name("customer"),
-                "kmaId", customer == null ? "-1" : id(contact), "customerEmployeeName", customer != null && contact != null ? nameOf(contact) : "",
-                "projectId", id(project), "projectName", name("project"), "taskId", id(task), "taskName", name("task"));
+            List<string> attributes = new List<string> { "customerId", id(customer), "customerName", name("customer"),
+                "kmaId", contactId(customer), "customerEmployeeName", contactName(customer),
+                "projectId", id(project), "projectName", name("project"), "taskId", id(task), "taskName", name("task") };
             if (opportunity != null || supplier != null)
             {
-                foreach (string[] pair in new[] { new[] { "opportunityId", id(opportunity) }, new[] { "opportunityName", name("opportunity") },
-                    new[] { "opportunityEmployeeId", opportunity == null ? "-1" : id(contact) }, new[] { "opportunityEmployeeName", opportunity != null && contact != null ? nameOf(contact) : "" },
-                    new[] { "supplierId", id(supplier) }, new[] { "supplierName", name("supplier") },
-                    new[] { "supplierEmployeeId", supplier == null ? "-1" : id(contact) }, new[] { "supplierEmployeeName", supplier != null && contact != null ? nameOf(contact) : "" } })
-                {
-                    result.SetAttribute(pair[0], pair[1]);
-                }
+                attributes.AddRange(new[] { "opportunityId", id(opportunity), "opportunityName", name("opportunity"),
+                    "opportunityEmployeeId", contactId(opportunity), "opportunityEmployeeName", contactName(opportunity),
+                    "supplierId", id(supplier), "supplierName", name("supplier"),
+                    "supplierEmployeeId", contactId(supplier), "supplierEmployeeName", contactName(supplier) });
             }
+            Program.add(answer, "searchResult", attributes.ToArray());
         }
 
         public void setIds(XmlElement stored)
         {
             stored.SetAttribute("customerId", id(customer));
-            stored.SetAttribute("kmaId", customer == null ? "-1" : id(contact));
+            stored.SetAttribute("kmaId", contactId(customer));
             stored.SetAttribute("projectId", id(project));
             stored.SetAttribute("taskId", id(task));
             stored.SetAttribute("opportunityId", id(opportunity));
-            stored.SetAttribute("opportunityEmployeeId", opportunity == null ? "-1" : id(contact));
+            stored.SetAttribute("opportunityEmployeeId", contactId(opportunity));
             stored.SetAttribute("supplierId", id(supplier));
-            stored.SetAttribute("supplierEmployeeId", supplier == null ? "-1" : id(contact));
+            stored.SetAttribute("supplierEmployeeId", contactId(supplier));
         }
     }
 }
