@@ -27,9 +27,9 @@ namespace BrariNor.view
 
             this.messageLabel = new Label();
             this.messageLabel.Name = "messageLabel";
-            this.messageLabel.AutoSize = true;
-            this.messageLabel.MaximumSize = new Size(500, 0);
             this.messageLabel.Text = text;
+            // Höhe des umbrochenen Textes selbst messen: AutoSize mit MaximumSize rechnet nur eine Zeile.
+            this.messageLabel.Size = TextRenderer.MeasureText(text, this.messageLabel.Font, new Size(500, 0), TextFormatFlags.WordBreak);
             panel.Controls.Add(this.messageLabel);
 
             this.okButton = new Button();

@@ -19,6 +19,7 @@ namespace BrariNor.view
             this.list.ItemCheck += new ItemCheckEventHandler(this.listItemCheck);
             ToolStripControlHost host = new ToolStripControlHost(this.list);
             host.AutoSize = false;
+            host.ControlAlign = System.Drawing.ContentAlignment.TopLeft;
             host.Margin = Padding.Empty;
             host.Padding = Padding.Empty;
             this.dropDown.Padding = Padding.Empty;
@@ -56,7 +57,7 @@ namespace BrariNor.view
             this.list.Font = this.Font;
             this.list.IntegralHeight = false;
             this.list.Width = this.Width;
-            this.list.Height = Math.Max(1, Math.Min(this.list.Items.Count, this.MaxDropDownItems)) * (this.Font.Height + 6) + 4;
+            this.list.Height = Math.Max(1, Math.Min(this.list.Items.Count, this.MaxDropDownItems)) * this.list.ItemHeight + 4;
             this.dropDown.Items[0].Size = this.list.Size;
             this.dropDown.Size = new System.Drawing.Size(this.list.Width + 2, this.list.Height + 4);
             this.dropDown.Show(this, 0, this.Height);
