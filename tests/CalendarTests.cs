@@ -1,5 +1,7 @@
 using System;
+using System.Collections.Generic;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using System.Xml;
@@ -48,7 +50,7 @@ namespace BrariNor.Tests
         private AppointmentItem outlookAppointment(string subject) => calendar.Items.OfType<AppointmentItem>().FirstOrDefault(a => a.Subject == subject);
 
         /// <summary>Ribbon: calendar sync, then Synchronize in the filter window.</summary>
-        private void synchronize(Dialogs dialogs, bool onlySelected = false)
+        private void synchronize(Dialogs dialogs, bool onlySelected = false, Action beforeSync = null)
         {
             host.press("CalraRelCalendarSync", host.outlook.ActiveExplorer());
             CalraRelAppointmentSyncFilterForm form = Host.open<CalraRelAppointmentSyncFilterForm>();
@@ -56,6 +58,7 @@ namespace BrariNor.Tests
             {
                 Host.control<RadioButton>(form, "selectedAppointments").Checked = true;
             }
+            beforeSync?.Invoke();
             Host.control<Button>(form, "btnAppSync").PerformClick();
         }
 
@@ -117,6 +120,67 @@ namespace BrariNor.Tests
             Assert.Equal("Customer visit (Outlook)", outlookAppointment("Customer visit (Outlook)").Subject);
             Assert.Equal(mine.EntryID, crmAppointment("Customer visit (Outlook)").GetAttribute("outlookid"));
             Assert.Equal("false", crmAppointment("Kick-off moved").GetAttribute("changed"));
+
+            // a CRM change of an appointment gone from Outlook is reported back with the CRM's id
+            XmlDocument gone = new XmlDocument();
+            gone.LoadXml("<termin id='gone' timoid='A1' type='1' subject='Gone' location='' body='' duration='30' recurring='false' start='14.12.2026 10:00:00' end='14.12.2026 10:30:00' />");
+            XmlNode reported = (XmlNode)typeof(BrariNor.control.CalraRelAppointmentSync).GetMethod("changeTermin", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(Globals.CalraRelAddIn.appSync, new object[] { gone.DocumentElement, new XmlDocument(), null, new CalraRelCalendarFilter() });
+            Assert.Equal("gone", reported.Attributes["outlookid"].Value);
+        }
+
+        [Fact]
+        public void calendarSyncShowsAnEmptyCrmAnswerAsError()
+        {
+            string url = null;
+            try
+            {
+                using (Dialogs dialogs = new Dialogs())
+                {
+                    // the window got the CRM's calendars; then the CRM answers with nothing
+                    synchronize(dialogs, false, () => url = Settings.set("url", Host.emptyServer()));
+                    Assert.Equal("Error: Root element is missing.", dialogs.messages.Single());
+                }
+            }
+            finally
+            {
+                if (url != null)
+                {
+                    Settings.set("url", url);
+                }
+            }
+        }
+
+        [Fact]
+        public void conflictWindowShowsOnlyTheSidesOfTheChosenRow()
+        {
+            XmlDocument crm = new XmlDocument();
+            crm.LoadXml("<conflicts><calrarel subject='CRM side' location='Room 1' start='14.12.2026 10:00:00' end='14.12.2026 11:00:00' body='CRM text' />"
+                + "<calrarel subject='Only CRM' location='Room 2' start='15.12.2026 10:00:00' end='15.12.2026 11:00:00' body='' /></conflicts>");
+            AppointmentItem outlookSide = appointment("Outlook side", new DateTime(2026, 12, 14, 10, 0, 0));
+            CalraRelConfilctForm form = new CalraRelConfilctForm(new List<CalraRelConfilct> {
+                new CalraRelConfilct(outlookSide, crm.DocumentElement.ChildNodes[0]),
+                new CalraRelConfilct(null, crm.DocumentElement.ChildNodes[1]),
+                new CalraRelConfilct(outlookSide, null) });
+            form.Show();
+            DataGridView grid = Host.control<DataGridView>(form, "dataGridView");
+            MethodInfo click = typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance);
+            Action<int> choose = row =>
+            {
+                grid.CurrentCell = grid.Rows[row].Cells["infoOLData"];
+                click.Invoke(grid, new object[] { new DataGridViewCellEventArgs(grid.CurrentCell.ColumnIndex, row) });
+            };
+            choose(0);
+            Assert.Equal("Outlook side", Host.control<Control>(form, "subjectOL").Text);
+            choose(1);
+            Assert.Equal("", Host.control<Control>(form, "subjectOL").Text);
+            Assert.Equal("", Host.control<Control>(form, "messageOL").Text);
+            Assert.Equal("Only CRM", Host.control<Control>(form, "tSubject").Text);
+            choose(0);
+            choose(2);
+            Assert.Equal("Outlook side", Host.control<Control>(form, "subjectOL").Text);
+            Assert.Equal("", Host.control<Control>(form, "tSubject").Text);
+            Assert.Equal("", Host.control<Control>(form, "tCity").Text);
         }
     
         [Fact]
@@ -148,6 +212,28 @@ namespace BrariNor.Tests
             Assert.Equal(mine.EntryID, crmAppointment("Team lunch").GetAttribute("outlookid"));
             Assert.Equal("1", crmAppointment("Team lunch").GetAttribute("calendar"));
             Assert.NotNull(outlookAppointment("Kick-off Alpha Website"));
+
+            // a run that fails does not end the periodic sync
+            int runs = 0;
+            CancellationTokenSource stop = new CancellationTokenSource();
+            typeof(BrariNor.control.CalraRelAppointmentSync).GetMethod("RunPeriodically", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(
+                Globals.CalraRelAddIn.appSync, new object[] { (Action)(() => { runs++; throw new InvalidOperationException("sync failed"); }), TimeSpan.FromMilliseconds(10), stop.Token });
+            for (int i = 0; i < 200 && runs < 2; i++)
+            {
+                System.Windows.Forms.Application.DoEvents();
+                Thread.Sleep(10);
+            }
+            stop.Cancel();
+            Assert.True(runs >= 2);
+
+            // a stored Outlook calendar that is gone: the default calendar takes the CRM's appointments
+            host.resetCrm();
+            Settings.set("selectedCalender", "gone");
+            Globals.CalraRelAddIn.appSync.syncMethod();
+            MAPIFolder standard = host.outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar);
+            List<AppointmentItem> added = standard.Items.OfType<AppointmentItem>().Where(a => a.Subject == "Kick-off Alpha Website" || a.Subject == "Jour fixe").ToList();
+            added.ForEach(a => a.Delete());
+            Assert.Equal(2, added.Count);
         }
 
         [Fact]

@@ -30,10 +30,7 @@ namespace BrariNor.Tests
             // the ini file (ApplicationData) goes to a folder of this run
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Path.Combine(Path.GetTempPath(), "brarinor-home-" + Guid.NewGuid().ToString("N")));
             resetCrm();
-            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
-            free.Start();
-            int port = ((IPEndPoint)free.LocalEndpoint).Port;
-            free.Stop();
+            int port = freePort();
             new Thread(() => CrmServer.Program.Main(new[] { port.ToString(), dataPath })) { IsBackground = true }.Start();
             Thread.Sleep(500);
 
@@ -57,6 +54,26 @@ namespace BrariNor.Tests
             ribbon = addIn.RequestService(typeof(IRibbonExtensibility).GUID);
             customUI.LoadXml(((IRibbonExtensibility)ribbon).GetCustomUI("Microsoft.Outlook.Explorer"));
             Example.Program.callback(ribbon, customUI.DocumentElement.GetAttribute("onLoad"), new HostRibbonUI());
+        }
+
+        private static int freePort()
+        {
+            TcpListener free = new TcpListener(IPAddress.Loopback, 0);
+            free.Start();
+            int port = ((IPEndPoint)free.LocalEndpoint).Port;
+            free.Stop();
+            return port;
+        }
+
+        /// <summary>A server on 127.0.0.1 answering every request with HTTP 200 and an empty body; gives its url.</summary>
+        public static string emptyServer()
+        {
+            string url = "http://127.0.0.1:" + freePort() + "/";
+            HttpListener listener = new HttpListener();
+            listener.Prefixes.Add(url);
+            listener.Start();
+            new Thread(() => { while (true) listener.GetContext().Response.Close(); }) { IsBackground = true }.Start();
+            return url;
         }
 
         public void resetCrm() => File.Copy(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "crm-data.xml"), dataPath, true);

@@ -108,6 +108,18 @@ namespace BrariNor.Tests
             Assert.Equal("Call back - text", Host.control<TextBox>(toDo, "description").Text);
             Assert.True(Host.control<ComboBox>(toDo, "calraRelSupplier").Visible);
 
+            // a start at or after the end moves the end behind it; an end at or before the start moves the start
+            DateTimePicker startDate = Host.control<DateTimePicker>(toDo, "dtpStartDate"), startTime = Host.control<DateTimePicker>(toDo, "dtpStartTime");
+            DateTimePicker endDate = Host.control<DateTimePicker>(toDo, "dtpEndDate"), endTime = Host.control<DateTimePicker>(toDo, "dtpEndTime");
+            startTime.Value = startTime.Value.Date.AddHours(8);
+            endTime.Value = endTime.Value.Date.AddHours(9);
+            startTime.Value = startTime.Value.Date.AddHours(10);
+            Assert.Equal(new TimeSpan(10, 0, 0), startDate.Value.TimeOfDay);
+            Assert.Equal(startDate.Value.AddMinutes(15), endDate.Value);
+            endTime.Value = endTime.Value.Date.AddHours(9).AddMinutes(30);
+            Assert.Equal(new TimeSpan(9, 30, 0), endDate.Value.TimeOfDay);
+            Assert.Equal(endDate.Value.AddMinutes(-15), startDate.Value);
+
             Host.control<Button>(toDo, "btnLoad").PerformClick();
             Assert.Equal(3, Host.control<CheckedComboBox>(toDo, "calraRelReminder").Items.Count);
             ComboBox customer = Host.control<ComboBox>(toDo, "calraRelCustomer");

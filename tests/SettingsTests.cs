@@ -1,6 +1,9 @@
+using System;
 using System.Configuration;
 using System.IO;
 using System.Linq;
+using System.Security.Cryptography;
+using System.Text;
 using System.Windows.Forms;
 using BrariNor.control;
 using BrariNor.model;
@@ -37,9 +40,15 @@ namespace BrariNor.Tests
                 {
                     password.Text = "falsch";
                     Host.control<Button>(settings, "TestConnection").PerformClick();
+                    // a server whose answer is empty: an error, no crash
+                    TextBox url = Host.control<TextBox>(settings, "serverUrl");
+                    string crmUrl = url.Text;
+                    url.Text = Host.emptyServer();
+                    Host.control<Button>(settings, "TestConnection").PerformClick();
+                    url.Text = crmUrl;
                     password.Text = "geheim";
                     Host.control<Button>(settings, "TestConnection").PerformClick();
-                    Assert.Equal(new[] { "Login failed: company, user or password is wrong.", "The connection to CalraRel works." }, dialogs.messages);
+                    Assert.Equal(new[] { "Login failed: company, user or password is wrong.", "Error: Root element is missing.", "The connection to CalraRel works." }, dialogs.messages);
                 }
 
                 Host.control<TabControl>(settings, "syncSettings").SelectedIndex = 1;
@@ -58,6 +67,8 @@ namespace BrariNor.Tests
                 Assert.Equal("Anna's calendar", saved["timocalendarName"].Value);
                 Assert.NotEqual("geheim", saved["password"].Value);
                 Assert.Equal("geheim", Encrypt.DecryptString(saved["password"].Value, "<encryption-key>"));
+                // held by the user's data protection, not by the key in the code alone
+                Assert.Equal("geheim", Encoding.UTF8.GetString(ProtectedData.Unprotect(Convert.FromBase64String(saved["password"].Value), Encoding.UTF8.GetBytes("<encryption-key>"), DataProtectionScope.CurrentUser)));
                 IniFile ini = new IniFile(Path.Combine(System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData), saved["settingsFile"].Value));
                 Assert.Equal("2", ini.Read("timocalendar", "settings"));
                 Assert.Equal(System.Drawing.Color.Red.ToArgb().ToString(), ini.Read("diffcolor", "settings"));

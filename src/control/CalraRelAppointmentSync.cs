@@ -317,7 +317,14 @@ namespace BrariNor.control
             while (true)
             {
                 await Task.Delay(interval, token);
-                action.Invoke();
+                try
+                {
+                    action.Invoke();
+                }
+                catch (Exception e)
+                {
+                    log.Error("AutoSync Exception", e);
+                }
             }
         }
 
@@ -358,7 +365,7 @@ namespace BrariNor.control
                 {
                     BrariNorSession.showMessage(xmlResponse);
                 }
-                else
+                else if (xmlResponse != null)
                 {
                     log.Info("Start XML response from CalraRel");
                     log.Info(xmlResponse.OuterXml);
@@ -1294,13 +1301,13 @@ namespace BrariNor.control
             terminChanged.Attributes.Append(attTermin);
             
             attTermin = doc.CreateAttribute("", "outlookid", "");
-            attTermin.Value = objItem.EntryID;
+            attTermin.Value = objItem != null ? objItem.EntryID : id;
             terminChanged.Attributes.Append(attTermin);
 
             attTermin = doc.CreateAttribute("", "type", "");
             attTermin.Value = termin.Attributes.GetNamedItem("type").Value;
             terminChanged.Attributes.Append(attTermin);
-            if (Marshal.IsComObject(objItem)) Marshal.ReleaseComObject(objItem);
+            if (objItem != null && Marshal.IsComObject(objItem)) Marshal.ReleaseComObject(objItem);
             return terminChanged;
         }
 

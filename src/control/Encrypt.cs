@@ -1,11 +1,10 @@
 using System;
-using System.IO;
 using System.Security.Cryptography;
 using System.Text;
 
 namespace BrariNor.control
 {
-    /// <summary>Ver- und Entschlüsselung des gespeicherten Passworts (AES, Base64); leer bleibt leer.</summary>
+    /// <summary>Ver- und Entschlüsselung des gespeicherten Passworts (DPAPI des Benutzers, der Schlüssel als Entropie, Base64); früher mit AES gespeicherte Werte werden weiter gelesen; leer bleibt leer.</summary>
     public class Encrypt
     {
         private static readonly byte[] salt = Encoding.UTF8.GetBytes("BrariNor.CalraRel");
@@ -16,17 +15,7 @@ namespace BrariNor.control
             {
                 return "";
             }
-            using (Aes aes = createAes(key))
-            using (MemoryStream output = new MemoryStream())
-            {
-                output.Write(aes.IV, 0, aes.IV.Length);
-                using (CryptoStream crypto = new CryptoStream(output, aes.CreateEncryptor(), CryptoStreamMode.Write))
-                {
-                    byte[] data = Encoding.UTF8.GetBytes(text);
-                    crypto.Write(data, 0, data.Length);
-                }
-                return Convert.ToBase64String(output.ToArray());
-            }
+            return Convert.ToBase64String(ProtectedData.Protect(Encoding.UTF8.GetBytes(text), Encoding.UTF8.GetBytes(key), DataProtectionScope.CurrentUser));
         }
 
         public static string DecryptString(string text, string key)
@@ -36,6 +25,14 @@ namespace BrariNor.control
                 return "";
             }
             byte[] data = Convert.FromBase64String(text);
+            try
+            {
+                return Encoding.UTF8.GetString(ProtectedData.Unprotect(data, Encoding.UTF8.GetBytes(key), DataProtectionScope.CurrentUser));
+            }
+            catch (CryptographicException)
+            {
+                // vor DPAPI nur mit dem Schlüssel (AES) gespeichert
+            }
             using (Aes aes = createAes(key))
             {
                 byte[] iv = new byte[aes.BlockSize / 8];

@@ -71,7 +71,11 @@ namespace Microsoft.Office.Interop.Outlook
 
         public MAPIFolder GetFolderFromID(string entryIDFolder, object entryIDStore = null)
         {
-            return entryIDFolder != null && folders.TryGetValue(entryIDFolder, out MAPIFolder folder) ? folder : null;
+            if (entryIDFolder != null && folders.TryGetValue(entryIDFolder, out MAPIFolder folder))
+            {
+                return folder;
+            }
+            throw new System.Runtime.InteropServices.COMException("The folder could not be found: " + entryIDFolder);
         }
 
         public MAPIFolder GetDefaultFolder(OlDefaultFolders folderType) => store.GetDefaultFolder(folderType);

@@ -111,6 +111,7 @@ namespace BrariNor.control
             }
             catch (Exception ex)
             {
+                data = null;
                 log.Error("Error sendXML", ex);
                 if (showMessages)
                 {

@@ -69,7 +69,15 @@ namespace BrariNor.control
 
         public static MAPIFolder getCalendar(NameSpace olNameSpace, String calendarId)
         {
-            MAPIFolder calendar = olNameSpace.GetFolderFromID(calendarId);
+            MAPIFolder calendar = null;
+            try
+            {
+                calendar = olNameSpace.GetFolderFromID(calendarId);
+            }
+            catch (System.Exception e)
+            {
+                log.Error("CalraRelRegistryHelper - getCalendar - Calendar not found: " + calendarId, e);
+            }
             if (calendar == null)
             {
                 calendar = olNameSpace.GetDefaultFolder(OlDefaultFolders.olFolderCalendar);

@@ -211,7 +211,7 @@ namespace BrariNor.view
         {
             if ((this.dtpStartDate.Value >= this.dtpEndDate.Value))
             {
-                this.dtpEndDate.Value = this.dtpStartDate.Value;
+                this.dtpEndDate.Value = this.dtpStartDate.Value.AddMinutes(15);
                 this.dtpEndTime.Value = this.dtpStartTime.Value.AddMinutes(15);
             }
         }
@@ -248,7 +248,7 @@ namespace BrariNor.view
         {
             if ((this.dtpEndDate.Value <= this.dtpStartDate.Value))
             {
-                this.dtpStartDate.Value = this.dtpEndDate.Value;
+                this.dtpStartDate.Value = this.dtpEndDate.Value.AddMinutes((-15));
                 this.dtpStartTime.Value = this.dtpEndTime.Value.AddMinutes((-15));
             }
         }

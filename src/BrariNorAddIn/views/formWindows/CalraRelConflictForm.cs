@@ -30,9 +30,17 @@ namespace BrariNor.view
             {
                 this.setOLItemForm(calraRelConflict.olItem);
             }
+            else
+            {
+                this.subjectOL.Text = this.cityOL.Text = this.beginnOL.Text = this.endOL.Text = this.messageOL.Text = "";
+            }
             if (calraRelConflict.calraRelItem != null)
             {
                 this.setCalraRelItemForm(calraRelConflict.calraRelItem);
+            }
+            else
+            {
+                this.tSubject.Text = this.tCity.Text = this.tBeginn.Text = this.tEnd.Text = this.tMessage.Text = "";
             }
         }
 
