@@ -104,8 +104,8 @@ namespace BrariNor.Tests
                 string conflict = null;
                 dialogs.other = form =>
                 {
-                    CalraRelConfilctForm conflicts = (CalraRelConfilctForm)form;
-                    CalraRelConfilct only = conflicts.getResults().Single();
+                    CalraRelConflictForm conflicts = (CalraRelConflictForm)form;
+                    CalraRelConflict only = conflicts.getResults().Single();
                     conflict = only.infoOL + " / " + only.infoCalraRel;
                     only.takeOL = true;
                     Host.control<Button>(form, "resolve").PerformClick();
@@ -158,10 +158,10 @@ namespace BrariNor.Tests
             crm.LoadXml("<conflicts><calrarel subject='CRM side' location='Room 1' start='14.12.2026 10:00:00' end='14.12.2026 11:00:00' body='CRM text' />"
                 + "<calrarel subject='Only CRM' location='Room 2' start='15.12.2026 10:00:00' end='15.12.2026 11:00:00' body='' /></conflicts>");
             AppointmentItem outlookSide = appointment("Outlook side", new DateTime(2026, 12, 14, 10, 0, 0));
-            CalraRelConfilctForm form = new CalraRelConfilctForm(new List<CalraRelConfilct> {
-                new CalraRelConfilct(outlookSide, crm.DocumentElement.ChildNodes[0]),
-                new CalraRelConfilct(null, crm.DocumentElement.ChildNodes[1]),
-                new CalraRelConfilct(outlookSide, null) });
+            CalraRelConflictForm form = new CalraRelConflictForm(new List<CalraRelConflict> {
+                new CalraRelConflict(outlookSide, crm.DocumentElement.ChildNodes[0]),
+                new CalraRelConflict(null, crm.DocumentElement.ChildNodes[1]),
+                new CalraRelConflict(outlookSide, null) });
             form.Show();
             DataGridView grid = Host.control<DataGridView>(form, "dataGridView");
             MethodInfo click = typeof(DataGridView).GetMethod("OnCellContentClick", BindingFlags.NonPublic | BindingFlags.Instance);

@@ -467,7 +467,7 @@ namespace BrariNor.control
                     // Conflicts
                     XmlNode conflictsNode = xmlResponse.DocumentElement.SelectSingleNode("conflicts");
                     XmlNode conflicts = xmlDoc.CreateNode(XmlNodeType.Element, "conflicts", "");
-                    List<CalraRelConfilct> data = new List<CalraRelConfilct>();
+                    List<CalraRelConflict> data = new List<CalraRelConflict>();
                     if (conflictsNode != null && conflictsNode.ChildNodes.Count > 0)
                     {
                         try
@@ -484,77 +484,77 @@ namespace BrariNor.control
                                 }
                                 if (filter.match(objectOnOutlook))
                                 {
-                                    CalraRelConfilct confictData = new CalraRelConfilct(objectOnOutlook, termintimo);
-                                    data.Add(confictData);
+                                    CalraRelConflict conflictData = new CalraRelConflict(objectOnOutlook, termintimo);
+                                    data.Add(conflictData);
                                 }
 
                             }
                             if (data.Count > 0)
                             {
-                                CalraRelConfilctForm form = new CalraRelConfilctForm(data);
+                                CalraRelConflictForm form = new CalraRelConflictForm(data);
                                 DialogResult dialogResult = form.ShowDialog();
                                 if (dialogResult == DialogResult.OK)
                                 {
-                                    IList<CalraRelConfilct> confictResults = form.getResults();
-                                    foreach (CalraRelConfilct confictResult in confictResults)
+                                    IList<CalraRelConflict> conflictResults = form.getResults();
+                                    foreach (CalraRelConflict conflictResult in conflictResults)
                                     {
-                                        if (!confictResult.takeOL || !confictResult.takeCalraRel)
+                                        if (!conflictResult.takeOL || !conflictResult.takeCalraRel)
                                         {
-                                            if (confictResult.takeOL)
+                                            if (conflictResult.takeOL)
                                             {
-                                                XmlNode childCofnrict = xmlDoc.CreateNode(XmlNodeType.Element, "conflict", "");
-                                                if (confictResult.olItem != null)
+                                                XmlNode childConflict = xmlDoc.CreateNode(XmlNodeType.Element, "conflict", "");
+                                                if (conflictResult.olItem != null)
                                                 {
-                                                    XmlNode xmlOutlook = TerminToXml(confictResult.olItem, xmlDoc, true);
+                                                    XmlNode xmlOutlook = TerminToXml(conflictResult.olItem, xmlDoc, true);
                                                     if (xmlOutlook != null)
                                                     {
-                                                        childCofnrict.AppendChild(xmlOutlook);
+                                                        childConflict.AppendChild(xmlOutlook);
                                                     }
                                                     //  create xmlCalrarel with one node, just to get correct order of elements
                                                     XmlNode childCalrarel = xmlDoc.CreateNode(XmlNodeType.Element, "calrarel", "");
                                                     XmlAttribute attTermin = xmlDoc.CreateAttribute("", "outlookid", "");
-                                                    attTermin.Value = confictResult.olItem.EntryID;
+                                                    attTermin.Value = conflictResult.olItem.EntryID;
                                                     childCalrarel.Attributes.Append(attTermin);
-                                                    childCofnrict.AppendChild(childCalrarel);
-                                                    conflicts.AppendChild(childCofnrict);
+                                                    childConflict.AppendChild(childCalrarel);
+                                                    conflicts.AppendChild(childConflict);
                                                 }
                                             }
-                                            else if (confictResult.takeCalraRel)
+                                            else if (conflictResult.takeCalraRel)
                                             {
-                                                if (confictResult.calraRelItem != null && confictResult.olItem != null)
+                                                if (conflictResult.calraRelItem != null && conflictResult.olItem != null)
                                                 {
                                                     try
                                                     {
-                                                        changed.AppendChild(changeTermin(confictResult.calraRelItem, xmlDoc, confictResult.olItem, filter));
+                                                        changed.AppendChild(changeTermin(conflictResult.calraRelItem, xmlDoc, conflictResult.olItem, filter));
                                                     }
                                                     catch (Exception e)
                                                     {
                                                         log.Info("Conflict Change Exception", e);
-                                                        log.Info("Conflict that creates Exception: " + confictResult.calraRelItem.OuterXml);
+                                                        log.Info("Conflict that creates Exception: " + conflictResult.calraRelItem.OuterXml);
                                                     }
                                                 }
-                                                else if (confictResult.calraRelItem != null)
+                                                else if (conflictResult.calraRelItem != null)
                                                 {
                                                     try
                                                     {
-                                                        added.AppendChild(addTermin(confictResult.calraRelItem, xmlDoc, filter));
+                                                        added.AppendChild(addTermin(conflictResult.calraRelItem, xmlDoc, filter));
                                                     }
                                                     catch (Exception e)
                                                     {
                                                         log.Info("Conflict Add Exception", e);
-                                                        log.Info("Conflict that creates Exception: " + confictResult.calraRelItem.OuterXml);
+                                                        log.Info("Conflict that creates Exception: " + conflictResult.calraRelItem.OuterXml);
                                                     }
                                                 }
-                                                else if (confictResult.olItem != null)
+                                                else if (conflictResult.olItem != null)
                                                 {
                                                     try
                                                     {
-                                                        deleteAppointment(confictResult.olItem, filter);
+                                                        deleteAppointment(conflictResult.olItem, filter);
                                                     }
                                                     catch (Exception e)
                                                     {
                                                         log.Info("Conflict Delete Exception", e);
-                                                        log.Info("Conflict that creates Exception: " + confictResult.olItem.EntryID);
+                                                        log.Info("Conflict that creates Exception: " + conflictResult.olItem.EntryID);
                                                     }
                                                 }
 

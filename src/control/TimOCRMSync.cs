@@ -140,7 +140,7 @@ namespace BrariNor.control
             showMessage(activity, customerResponse);
         }
 
-        public XmlDocument getSeachRequsetXML(String searchPattern, String searchObject, String searchField)
+        public XmlDocument getSearchRequestXML(String searchPattern, String searchObject, String searchField)
         {
 
             XmlDocument xmlDoc = new XmlDocument();

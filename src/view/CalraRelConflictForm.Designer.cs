@@ -1,6 +1,6 @@
 namespace BrariNor.view
 {
-    partial class CalraRelConfilctForm
+    partial class CalraRelConflictForm
     {
         /// <summary>
         /// Erforderliche Designervariable.
@@ -58,7 +58,7 @@ namespace BrariNor.view
         {
             this.components = new System.ComponentModel.Container();
             this.dataGridView = new System.Windows.Forms.DataGridView();
-            this.calraRelConfilctBindingSource = new System.Windows.Forms.BindingSource(this.components);
+            this.calraRelConflictBindingSource = new System.Windows.Forms.BindingSource(this.components);
             this.OLItem = new System.Windows.Forms.GroupBox();
             this.messageOL = new System.Windows.Forms.RichTextBox();
             this.olMessageLabel = new System.Windows.Forms.Label();
@@ -90,7 +90,7 @@ namespace BrariNor.view
             this.takeCalraRel = new System.Windows.Forms.DataGridViewCheckBoxColumn();
             this.calraRelItemData = new System.Windows.Forms.DataGridViewTextBoxColumn();
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView)).BeginInit();
-            ((System.ComponentModel.ISupportInitialize)(this.calraRelConfilctBindingSource)).BeginInit();
+            ((System.ComponentModel.ISupportInitialize)(this.calraRelConflictBindingSource)).BeginInit();
             this.OLItem.SuspendLayout();
             this.TItem.SuspendLayout();
             this.SuspendLayout();
@@ -109,7 +109,7 @@ namespace BrariNor.view
             this.infoCalraRelData,
             this.takeCalraRel,
             this.calraRelItemData});
-            this.dataGridView.DataSource = this.calraRelConfilctBindingSource;
+            this.dataGridView.DataSource = this.calraRelConflictBindingSource;
             this.dataGridView.Location = new System.Drawing.Point(12, 12);
             this.dataGridView.Name = "dataGridView";
             this.dataGridView.Size = new System.Drawing.Size(760, 300);
@@ -117,9 +117,9 @@ namespace BrariNor.view
             this.dataGridView.CellContentClick += new System.Windows.Forms.DataGridViewCellEventHandler(this.dataGridView_CellContentClick);
             this.dataGridView.MultiSelect = false;
             // 
-            // calraRelConfilctBindingSource
+            // calraRelConflictBindingSource
             // 
-            this.calraRelConfilctBindingSource.DataSource = typeof(BrariNor.model.CalraRelConfilct);
+            this.calraRelConflictBindingSource.DataSource = typeof(BrariNor.model.CalraRelConflict);
             // 
             // OLItem
             // 
@@ -396,7 +396,7 @@ namespace BrariNor.view
             this.infoCalraRelData.HeaderText = resources.GetString("DataInCalrarel");
             this.Text = resources.GetString("ConflictWindow");
             // 
-            // CalraRelConfilctForm
+            // CalraRelConflictForm
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -406,9 +406,9 @@ namespace BrariNor.view
             this.Controls.Add(this.TItem);
             this.Controls.Add(this.OLItem);
             this.Controls.Add(this.dataGridView);
-            this.Name = "CalraRelConfilctForm";
+            this.Name = "CalraRelConflictForm";
             ((System.ComponentModel.ISupportInitialize)(this.dataGridView)).EndInit();
-            ((System.ComponentModel.ISupportInitialize)(this.calraRelConfilctBindingSource)).EndInit();
+            ((System.ComponentModel.ISupportInitialize)(this.calraRelConflictBindingSource)).EndInit();
             this.OLItem.ResumeLayout(false);
             this.OLItem.PerformLayout();
             this.TItem.ResumeLayout(false);
@@ -416,7 +416,7 @@ namespace BrariNor.view
             this.ResumeLayout(false);
 
         }
-        private System.Windows.Forms.BindingSource calraRelConfilctBindingSource;
+        private System.Windows.Forms.BindingSource calraRelConflictBindingSource;
         private System.Windows.Forms.DataGridViewTextBoxColumn olItemData;
         private System.Windows.Forms.DataGridViewCheckBoxColumn takeOL;
         private System.Windows.Forms.DataGridViewTextBoxColumn infoOLData;

@@ -4,13 +4,13 @@ using System.Windows.Forms;
 
 namespace BrariNor.view
 {
-    public partial class CalraRelConfilctForm : CalraRelForm
+    public partial class CalraRelConflictForm : CalraRelForm
     {
 
-        public CalraRelConfilctForm(List<model.CalraRelConfilct> konfliktliste)
+        public CalraRelConflictForm(List<model.CalraRelConflict> konfliktliste)
         {
             this.InitializeComponent();
-            calraRelConfilctBindingSource.DataSource = konfliktliste;
+            calraRelConflictBindingSource.DataSource = konfliktliste;
         }
 
         private void resolve_Click(object sender, EventArgs e)
@@ -25,7 +25,7 @@ namespace BrariNor.view
 
         private void dataGridView_CellContentClick(object sender, DataGridViewCellEventArgs e)
         {
-            model.CalraRelConfilct calraRelConflict = (model.CalraRelConfilct)this.dataGridView.CurrentRow.DataBoundItem;
+            model.CalraRelConflict calraRelConflict = (model.CalraRelConflict)this.dataGridView.CurrentRow.DataBoundItem;
             if (calraRelConflict.olItem != null)
             {
                 this.setOLItemForm(calraRelConflict.olItem);
@@ -48,9 +48,9 @@ namespace BrariNor.view
         /// Gibt die CalraRelConflict-Objekte mit entsprechend eingetragener Benutzerentscheidung zurück.
         /// </summary>
         /// <returns>Die entsprechenden CalraRelConflict-Objekte</returns>
-        public System.Collections.Generic.IList<model.CalraRelConfilct> getResults()
+        public System.Collections.Generic.IList<model.CalraRelConflict> getResults()
         {
-            return (System.Collections.Generic.IList<model.CalraRelConfilct>)this.calraRelConfilctBindingSource.List;
+            return (System.Collections.Generic.IList<model.CalraRelConflict>)this.calraRelConflictBindingSource.List;
         }
 
         public void setOLItemForm(Microsoft.Office.Interop.Outlook.AppointmentItem olItem)

@@ -108,7 +108,7 @@ namespace BrariNor.view
                 return;
             }
 
-            XmlDocument response = BrariNorSession.sendXML(crmSync.getSeachRequsetXML(SearchTerm.Text,
+            XmlDocument response = BrariNorSession.sendXML(crmSync.getSearchRequestXML(SearchTerm.Text,
                                                                                        SearchObject.SelectedValue.ToString(),
                                                                                        SearchField.SelectedValue.ToString()),
                                                                                         true);

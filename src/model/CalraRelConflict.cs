@@ -7,9 +7,9 @@ namespace BrariNor.model
     /// Ein Konflikt der Kalender-Synchronisation: der Outlook-Termin und der CalraRel-Termin (jede
     /// Seite kann fehlen) und die Entscheidung des Benutzers, welche Seite gilt.
     /// </summary>
-    public class CalraRelConfilct
+    public class CalraRelConflict
     {
-        public CalraRelConfilct(AppointmentItem olItem, XmlNode calraRelItem)
+        public CalraRelConflict(AppointmentItem olItem, XmlNode calraRelItem)
         {
             this.olItem = olItem;
             this.calraRelItem = calraRelItem;
