@@ -74,7 +74,7 @@ namespace BrariNor.Tests
                 Host.control<Button>(search, "btnSynchronize").PerformClick();
                 Assert.Equal("Please choose a result first.", dialogs.messages.Single());
 
-                Host.control<TextBox>(search, "SearchField").Text = "ULM";
+                Host.control<TextBox>(search, "SearchTerm").Text = "ULM";
                 Host.control<ComboBox>(search, "SearchObject").SelectedValue = "2";
                 Host.control<ComboBox>(search, "SearchField").SelectedValue = "22";
                 Host.control<Button>(search, "btnSearch").PerformClick();
@@ -83,7 +83,7 @@ namespace BrariNor.Tests
 
                 Host.control<ComboBox>(search, "SearchObject").SelectedValue = "3";
                 Host.control<ComboBox>(search, "SearchField").SelectedValue = "31";
-                Host.control<TextBox>(search, "SearchField").Text = "website";
+                Host.control<TextBox>(search, "SearchTerm").Text = "website";
                 Host.control<Button>(search, "btnSearch").PerformClick();
                 Assert.Equal("Alpha Website", results.Rows[0].Cells["projectName"].Value);
                 results.CurrentCell = results.Rows[0].Cells["projectName"];

@@ -60,11 +60,11 @@ namespace BrariNor.control
 
             if (response != null)
             {
-                bool success = false;
+                bool isError = false;
                 XmlNode responseNode = response.DocumentElement;
 
-                success = responseNode.Attributes.GetNamedItem("success") != null && responseNode.Attributes.GetNamedItem("success").Value.Equals("false");
-                return success;
+                isError = responseNode.Attributes.GetNamedItem("success") != null && responseNode.Attributes.GetNamedItem("success").Value.Equals("false");
+                return isError;
             }
             return false;
         }

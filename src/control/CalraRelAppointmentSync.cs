@@ -1217,38 +1217,38 @@ namespace BrariNor.control
 
 
                     objItem.Save();
-                    string id2;
+                    string recurringItemId;
                     try
                     {
                         objItem.Close(OlInspectorClose.olSave); //Implicit Save
                     }
                     catch (Exception) { }
-                    id2 = objItem.EntryID;
+                    recurringItemId = objItem.EntryID;
 
                     foreach (XmlNode exception in patternNode.ChildNodes)
                     {
-                        AppointmentItem objItem3 = getOutlookAppointment(id2);
-                        RecurrencePattern recurrencePattern2 = objItem3.GetRecurrencePattern();
+                        AppointmentItem recurringItem = getOutlookAppointment(recurringItemId);
+                        RecurrencePattern recurringPattern = recurringItem.GetRecurrencePattern();
                         DateTime originalDate = DateTime.ParseExact(exception.Attributes.GetNamedItem("originaldate").Value, "dd.MM.yyyy HH:mm:ss", null);
-                        AppointmentItem objItem2 = null;
+                        AppointmentItem occurrenceItem = null;
                         try
                         {
-                            objItem2 = recurrencePattern2.GetOccurrence(originalDate);
+                            occurrenceItem = recurringPattern.GetOccurrence(originalDate);
                         }
                         catch (Exception) { }
-                        if (objItem2 != null)
+                        if (occurrenceItem != null)
                         {
 
                             string deleted = exception.Attributes.GetNamedItem("deleted").Value;
                             if (deleted.Equals("true"))
                             {
-                                objItem2.Delete();
+                                occurrenceItem.Delete();
 
                             }
                             else
                             {
                                 XmlNode childTermin = exception.SelectSingleNode("termin");
-                                changeTermin(childTermin, doc, objItem2, filter);
+                                changeTermin(childTermin, doc, occurrenceItem, filter);
 
                             }
                         }
@@ -1256,19 +1256,19 @@ namespace BrariNor.control
                         {
                             try
                             {
-                                objItem2.Close(OlInspectorClose.olDiscard);
+                                occurrenceItem.Close(OlInspectorClose.olDiscard);
                             }
                             catch (Exception) { }
                             //Exception is already removed when changing the whole pattern.
                         }
 
-                        objItem3.Save();
+                        recurringItem.Save();
                         try
                         {
-                            objItem3.Close(OlInspectorClose.olSave);
-                            Marshal.ReleaseComObject(objItem2);
-                            Marshal.ReleaseComObject(objItem3);
-                            Marshal.ReleaseComObject(recurrencePattern2);
+                            recurringItem.Close(OlInspectorClose.olSave);
+                            Marshal.ReleaseComObject(occurrenceItem);
+                            Marshal.ReleaseComObject(recurringItem);
+                            Marshal.ReleaseComObject(recurringPattern);
                         }
                         catch (Exception) { }
 

@@ -18,8 +18,8 @@ namespace BrariNor.control
             List<CalraRelItemObject> calendarList = new List<CalraRelItemObject>();
 
             NameSpace nameSpace = Globals.CalraRelAddIn.Application.Session;
-            Stores stors = nameSpace.Stores;
-            foreach (Store store in stors)
+            Stores stores = nameSpace.Stores;
+            foreach (Store store in stores)
             {
                 try
 

@@ -166,9 +166,9 @@ namespace BrariNor.control
             if (response != null)
             {
                 XmlNode responseNode = response.DocumentElement;
-                bool success = responseNode.Attributes.GetNamedItem("success") != null && responseNode.Attributes.GetNamedItem("success").Value.Equals("false");
+                bool failed = responseNode.Attributes.GetNamedItem("success") != null && responseNode.Attributes.GetNamedItem("success").Value.Equals("false");
                 bool userIntervention = responseNode.Attributes.GetNamedItem("errorType") != null && (responseNode.Attributes.GetNamedItem("errorType").Value.Equals("3") || responseNode.Attributes.GetNamedItem("errorType").Value.Equals("2"));
-                return success && userIntervention;
+                return failed && userIntervention;
             }
             return false;
         }

@@ -143,26 +143,26 @@ namespace BrariNor.view
                         break;
                 }
 
-                string navigate = config.AppSettings.Settings["diffcolor"].Value;
+                string diffColor = config.AppSettings.Settings["diffcolor"].Value;
 
-                if (string.IsNullOrEmpty(navigate))
+                if (string.IsNullOrEmpty(diffColor))
                 {
                     color4Diff.BackColor = Color.Red;
                 }
                 else
                 {
-                    color4Diff.BackColor = Color.FromArgb(Int32.Parse(navigate));
+                    color4Diff.BackColor = Color.FromArgb(Int32.Parse(diffColor));
                 }
                     
 
-                string engine = config.AppSettings.Settings["equalcolor"].Value;
-                if (string.IsNullOrEmpty(engine))
+                string equalColor = config.AppSettings.Settings["equalcolor"].Value;
+                if (string.IsNullOrEmpty(equalColor))
                 {
                     color4Equal.BackColor = Color.White;
                 }
                 else
                 {
-                    color4Equal.BackColor = Color.FromArgb(Int32.Parse(engine));
+                    color4Equal.BackColor = Color.FromArgb(Int32.Parse(equalColor));
                 }
 
 
@@ -502,13 +502,13 @@ namespace BrariNor.view
 
         private void btnClean_Click(object sender, EventArgs e)
         {
-            string calrarelCalend = this.selectedCalender.SelectedValue?.ToString();
-            if (calrarelCalend!=null)
+            string outlookCalendarId = this.selectedCalender.SelectedValue?.ToString();
+            if (outlookCalendarId!=null)
             {
                 var answer = MessageBox.Show(resources.GetString("CleanConfirmationDescription"), resources.GetString("CleanConfirmationTitle"), MessageBoxButtons.YesNo,MessageBoxIcon.Question, MessageBoxDefaultButton.Button1);
                 if (answer == DialogResult.Yes)
                 {
-                    this.appSync.cleanUpAppointments(calrarelCalend);
+                    this.appSync.cleanUpAppointments(outlookCalendarId);
                     CalraRelMessageBox.show(resources.GetString("Done"));
                 }
             }

@@ -57,10 +57,10 @@ namespace BrariNor.view
         private bool showProjecttype;
         private bool showTaskOwner;
         private bool showActivitytype;
-        public CalraRelSearchForm(TimOCRMSync crmSyncObj, TimOCRMActivity crm)
+        public CalraRelSearchForm(TimOCRMSync crmSyncObj, TimOCRMActivity crmActivity)
         {
             InitializeComponent();
-            activity = crm;
+            activity = crmActivity;
             MailText.Text = activity.description;
             crmSync = crmSyncObj;
         }
@@ -378,7 +378,7 @@ namespace BrariNor.view
             // SearchTerm
             // 
             this.SearchTerm.Location = new System.Drawing.Point(10, 27);
-            this.SearchTerm.Name = "SearchField";
+            this.SearchTerm.Name = "SearchTerm";
             this.SearchTerm.Size = new System.Drawing.Size(155, 20);
             this.SearchTerm.TabIndex = 0;
             this.SearchTerm.Tag = "";

@@ -34,7 +34,7 @@ namespace BrariNor.view
 
         private Label calraRelAppointmentLabel;
 
-        private CheckBox apppointment;
+        private CheckBox appointment;
 
         private Label calraRelPrivatLabel;
 
@@ -255,10 +255,10 @@ namespace BrariNor.view
 
         private void AppointmentCheckedChanged(object sender, EventArgs e)
         {
-            this.calraRelReminderLabel.Enabled = this.apppointment.Checked;
-            this.calraRelReminder.Enabled = this.apppointment.Checked;
-            this.calraRelPrivatLabel.Enabled = this.apppointment.Checked;
-            this.privat.Enabled = this.apppointment.Checked;
+            this.calraRelReminderLabel.Enabled = this.appointment.Checked;
+            this.calraRelReminder.Enabled = this.appointment.Checked;
+            this.calraRelPrivatLabel.Enabled = this.appointment.Checked;
+            this.privat.Enabled = this.appointment.Checked;
         }
 
         private void CustomerSelectedValueChanged(object sender, EventArgs e)
@@ -367,7 +367,7 @@ namespace BrariNor.view
             }
 
             CalraRelToDo toDo = new CalraRelToDo();
-            toDo.appointment = this.apppointment.Checked;
+            toDo.appointment = this.appointment.Checked;
             toDo.privat = this.privat.Checked;
             toDo.priority = this.getValueForComboBox(this.calraRelPriority);
             toDo.start = this.dtpStartDate.Value;
@@ -517,10 +517,10 @@ namespace BrariNor.view
             {
                 if (((combo != null) && (combo.SelectedItem != null)))
                 {
-                    CalraRelItemChildObject toType = ((CalraRelItemChildObject)(combo.SelectedItem));
-                    if ((toType != null))
+                    CalraRelItemChildObject selectedItem = (CalraRelItemChildObject)combo.SelectedItem;
+                    if (selectedItem != null)
                     {
-                        return toType.value;
+                        return selectedItem.value;
                     }
                 }
             }
@@ -592,7 +592,7 @@ namespace BrariNor.view
 
             this.settingGroup = new System.Windows.Forms.GroupBox();
             this.calraRelAppointmentLabel = new System.Windows.Forms.Label();
-            this.apppointment = new System.Windows.Forms.CheckBox();
+            this.appointment = new System.Windows.Forms.CheckBox();
             this.calraRelPrivatLabel = new System.Windows.Forms.Label();
             this.privat = new System.Windows.Forms.CheckBox();
             this.calraRelPriorityLabel = new System.Windows.Forms.Label();
@@ -642,7 +642,7 @@ namespace BrariNor.view
             // settingGroup
             // 
             this.settingGroup.Controls.Add(this.calraRelAppointmentLabel);
-            this.settingGroup.Controls.Add(this.apppointment);
+            this.settingGroup.Controls.Add(this.appointment);
             this.settingGroup.Controls.Add(this.calraRelPrivatLabel);
             this.settingGroup.Controls.Add(this.privat);
             this.settingGroup.Controls.Add(this.calraRelPriorityLabel);
@@ -717,14 +717,14 @@ namespace BrariNor.view
             this.calraRelAppointmentLabel.Size = new System.Drawing.Size(150, 13);
             this.calraRelAppointmentLabel.Visible = appointment;
             // 
-            // apppointment
+            // appointment
             // 
-            this.apppointment.Location = new System.Drawing.Point(675, 16);
-            this.apppointment.Name = "apppointment";
-            this.apppointment.Size = new System.Drawing.Size(130, 17);
-            this.apppointment.TabIndex = 2;
-            this.apppointment.CheckedChanged += new System.EventHandler(this.AppointmentCheckedChanged);
-            this.apppointment.Visible = appointment;
+            this.appointment.Location = new System.Drawing.Point(675, 16);
+            this.appointment.Name = "appointment";
+            this.appointment.Size = new System.Drawing.Size(130, 17);
+            this.appointment.TabIndex = 2;
+            this.appointment.CheckedChanged += new System.EventHandler(this.AppointmentCheckedChanged);
+            this.appointment.Visible = appointment;
             // 
             // calraRelPrivatLabel
             // 
