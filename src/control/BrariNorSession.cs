@@ -115,7 +115,7 @@ namespace BrariNor.control
                 log.Error("Error sendXML", ex);
                 if (showMessages)
                 {
-                    BrariNor.view.CalraRelMessageBox.show("Error: " + ex.Message.ToString(), "Error Message");
+                    BrariNor.view.CalraRelMessageBox.show("Error: " + ex.Message, "Error Message");
                 }
             }
 

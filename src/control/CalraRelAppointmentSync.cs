@@ -117,7 +117,6 @@ namespace BrariNor.control
             Configuration currentConfig = System.Configuration.ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
             string myAppDataPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.ApplicationData);
             string filepath = Path.Combine(myAppDataPath, currentConfig.AppSettings.Settings["settingsFile"].Value);
-            System.IO.FileInfo file = new System.IO.FileInfo(filepath);
             IniFile ini = new IniFile(filepath);
 
 
@@ -388,7 +387,7 @@ namespace BrariNor.control
                                 log.Info("Delete Termin Exception", e);
                                 log.Info("Appointment that creates Exception: " + child.OuterXml);
 
-                                errorMsg = e.Message.ToString();
+                                errorMsg = e.Message;
                                 result = false;
                             }
                         }
@@ -425,7 +424,7 @@ namespace BrariNor.control
                             {
                                 log.Info("Add Termin Exception", e);
                                 log.Info("Appointment that creates Exception: " + child.OuterXml);
-                                errorMsg = e.Message.ToString();
+                                errorMsg = e.Message;
                                 result = false;
                             }
                         }
@@ -453,7 +452,7 @@ namespace BrariNor.control
                             {
                                 log.Info("Change Termin Exception", e);
                                 log.Info("Appointment that creates Exception: " + child.OuterXml);
-                                errorMsg = e.Message.ToString();
+                                errorMsg = e.Message;
                                 result = false;
                             }
                         }

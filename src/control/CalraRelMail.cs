@@ -206,7 +206,7 @@ namespace BrariNor.control
             catch (System.Exception ex)
             {
                 log.Error("### ERROR opening BrariNorSettingsView ###", ex);
-                CalraRelMessageBox.show("Error " + ex.Message.ToString());
+                CalraRelMessageBox.show("Error " + ex.Message);
             }
         }
 

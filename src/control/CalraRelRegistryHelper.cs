@@ -91,7 +91,7 @@ namespace BrariNor.control
         {
             var olDaysOfWeekList = new List<OlDaysOfWeek>();
             var charlist = value.ToCharArray();
-            for (var i = 0; (i < charlist.Length); i++)
+            for (var i = 0; i < charlist.Length; i++)
             {
                 switch (charlist[i].ToString())
                 {
@@ -119,14 +119,14 @@ namespace BrariNor.control
                 }
             }
             OlDaysOfWeek olDaysOfWeek = OlDaysOfWeek.olSunday;
-            for (var i = 0; (i < olDaysOfWeekList.Count); i++)
+            for (var i = 0; i < olDaysOfWeekList.Count; i++)
             {
                 OlDaysOfWeek localeDaysOfWeek = olDaysOfWeekList[i];
-                if ((i > 0))
+                if (i > 0)
                 {
-                    olDaysOfWeek = (olDaysOfWeek | localeDaysOfWeek);
+                    olDaysOfWeek = olDaysOfWeek | localeDaysOfWeek;
                 }
-                else if ((localeDaysOfWeek != OlDaysOfWeek.olSunday))
+                else if (localeDaysOfWeek != OlDaysOfWeek.olSunday)
                 {
                     olDaysOfWeek = localeDaysOfWeek;
                 }

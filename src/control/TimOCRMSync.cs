@@ -34,7 +34,7 @@ namespace BrariNor.control
             if (mailItem.SenderEmailAddress == mailItem.SendUsingAccount.SmtpAddress || mailItem.SenderEmailAddress == null)
             {
                 activity.direction = "out";
-                Recipients oRecips = (Recipients)mailItem.Recipients;
+                Recipients oRecips = mailItem.Recipients;
                 foreach (Recipient oRecip in oRecips)
                 {
                     if (recipients.Length > 0)

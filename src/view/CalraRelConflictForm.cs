@@ -48,9 +48,9 @@ namespace BrariNor.view
         /// Gibt die CalraRelConflict-Objekte mit entsprechend eingetragener Benutzerentscheidung zurück.
         /// </summary>
         /// <returns>Die entsprechenden CalraRelConflict-Objekte</returns>
-        public System.Collections.Generic.IList<model.CalraRelConflict> getResults()
+        public IList<model.CalraRelConflict> getResults()
         {
-            return (System.Collections.Generic.IList<model.CalraRelConflict>)this.calraRelConflictBindingSource.List;
+            return (IList<model.CalraRelConflict>)this.calraRelConflictBindingSource.List;
         }
 
         public void setOLItemForm(Microsoft.Office.Interop.Outlook.AppointmentItem olItem)

@@ -318,7 +318,7 @@ namespace BrariNor.view
             XmlDocument response = BrariNorSession.sendXML(doc, true);
             if (response != null)
             {
-                if ((response.DocumentElement == null))
+                if (response.DocumentElement == null)
                 {
                     CalraRelMessageBox.show(resources.GetString("NewCalraRelVersion"));
                 }

@@ -187,13 +187,13 @@ namespace BrariNor.view
             int minTime = dtpStartTime.Value.Minute;
             if (hourDate == hourTime)
             {
-                if (((minDate == 59) & (minTime == 0)))
+                if ((minDate == 59) & (minTime == 0))
                 {
                     this.dtpStartTime.Value = this.dtpStartTime.Value.AddHours(1);
                 }
-                else if (((minDate == 0) & (minTime == 59)))
+                else if ((minDate == 0) & (minTime == 59))
                 {
-                    this.dtpStartTime.Value = this.dtpStartTime.Value.AddHours((-1));
+                    this.dtpStartTime.Value = this.dtpStartTime.Value.AddHours(-1);
                 }
             }
 
@@ -209,7 +209,7 @@ namespace BrariNor.view
 
         private void FromDateValueChanged(object sender, EventArgs e)
         {
-            if ((this.dtpStartDate.Value >= this.dtpEndDate.Value))
+            if (this.dtpStartDate.Value >= this.dtpEndDate.Value)
             {
                 this.dtpEndDate.Value = this.dtpStartDate.Value.AddMinutes(15);
                 this.dtpEndTime.Value = this.dtpStartTime.Value.AddMinutes(15);
@@ -224,13 +224,13 @@ namespace BrariNor.view
             int minTime = dtpEndTime.Value.Minute;
             if (hourDate == hourTime)
             {
-                if (((minDate == 59) & (minTime == 0)))
+                if ((minDate == 59) & (minTime == 0))
                 {
                     this.dtpEndTime.Value = this.dtpEndTime.Value.AddHours(1);
                 }
-                else if (((minDate == 0) & (minTime == 59)))
+                else if ((minDate == 0) & (minTime == 59))
                 {
-                    this.dtpEndTime.Value = this.dtpEndTime.Value.AddHours((-1));
+                    this.dtpEndTime.Value = this.dtpEndTime.Value.AddHours(-1);
                 }
             }
 
@@ -246,10 +246,10 @@ namespace BrariNor.view
 
         private void ToDateValueChanged(object sender, EventArgs e)
         {
-            if ((this.dtpEndDate.Value <= this.dtpStartDate.Value))
+            if (this.dtpEndDate.Value <= this.dtpStartDate.Value)
             {
-                this.dtpStartDate.Value = this.dtpEndDate.Value.AddMinutes((-15));
-                this.dtpStartTime.Value = this.dtpEndTime.Value.AddMinutes((-15));
+                this.dtpStartDate.Value = this.dtpEndDate.Value.AddMinutes(-15);
+                this.dtpStartTime.Value = this.dtpEndTime.Value.AddMinutes(-15);
             }
         }
 
@@ -268,15 +268,13 @@ namespace BrariNor.view
             this.calraRelCustomerContactLabel.Enabled = enabled;
             this.calraRelCustomerContact.Enabled = enabled;
             this.customerMail.Enabled = enabled;
-            if ((enabled == false))
+            if (!enabled)
             {
                 this.customerMail.Checked = false;
             }
 
             this.customerEmployee.Clear();
-            this.customerEmployee.AddRange(this.allCustomerEmployee.FindAll(x => (
-            (x.parent.Equals("-1")
-            || x.parent.Equals(customerValue)))));
+            this.customerEmployee.AddRange(this.allCustomerEmployee.FindAll(x => x.parent.Equals("-1") || x.parent.Equals(customerValue)));
             this.customerEmployeeBindingList.ResetBindings();
             this.calraRelCustomerContact.Refresh();
         }
@@ -289,16 +287,13 @@ namespace BrariNor.view
             this.calraRelOpportunityContactLabel.Enabled = enabled;
             this.calraRelOpportunityContact.Enabled = enabled;
             this.opportunityMail.Enabled = enabled;
-            if ((enabled == false))
+            if (!enabled)
             {
                 this.opportunityMail.Checked = false;
             }
 
             this.opportunityEmployee.Clear();
-            this.opportunityEmployee.AddRange(this.allOpportunityEmployee.FindAll(
-                x => (
-                    (x.parent.Equals("-1")
-                        || x.parent.Equals(opportunityValue)))));
+            this.opportunityEmployee.AddRange(this.allOpportunityEmployee.FindAll(x => x.parent.Equals("-1") || x.parent.Equals(opportunityValue)));
             this.opportunityEmployeeBindingList.ResetBindings();
             this.calraRelOpportunityContact.Refresh();
         }
@@ -311,15 +306,12 @@ namespace BrariNor.view
             this.calraRelSupplierContactLabel.Enabled = enabled;
             this.calraRelSupplierContact.Enabled = enabled;
             this.supplierMail.Enabled = enabled;
-            if ((enabled == false))
+            if (!enabled)
             {
                 this.supplierMail.Checked = false;
             }
             this.supplierEmployee.Clear();
-            this.supplierEmployee.AddRange(this.allSupplierEmployee.FindAll(
-                    x => (
-                        (x.parent.Equals("-1")
-                            || x.parent.Equals(supplierValue)))));
+            this.supplierEmployee.AddRange(this.allSupplierEmployee.FindAll(x => x.parent.Equals("-1") || x.parent.Equals(supplierValue)));
             this.supplierEmployeeBindingList.ResetBindings();
             this.calraRelSupplierContact.Refresh();
         }
@@ -332,10 +324,7 @@ namespace BrariNor.view
             this.calraRelTaskLabel.Enabled = enabled;
             this.calraRelTask.Enabled = enabled;
             this.task.Clear();
-            this.task.AddRange(this.allTask.FindAll(
-                x => (
-                    (x.parent.Equals("-1")
-                        || x.parent.Equals(projectValue)))));
+            this.task.AddRange(this.allTask.FindAll(x => x.parent.Equals("-1") || x.parent.Equals(projectValue)));
             this.taskBindingList.ResetBindings();
             this.calraRelTask.Refresh();
         }
@@ -346,7 +335,7 @@ namespace BrariNor.view
             var enabled = !(employeeValue.Equals(string.Empty)
                         | employeeValue.Equals("-1"));
             employeeMail.Enabled = enabled;
-            if ((enabled == false))
+            if (!enabled)
             {
                 this.employeeMail.Checked = false;
             }
@@ -354,13 +343,13 @@ namespace BrariNor.view
 
         private void saveClicked(object sender, EventArgs e)
         {
-            if ((this.subject.Text.Length < 1))
+            if (this.subject.Text.Length < 1)
             {
                 CalraRelMessageBox.show(this.resources.GetString("RequiredField"));
                 return;
             }
 
-            if ((this.dtpStartDate.Value > this.dtpEndDate.Value))
+            if (this.dtpStartDate.Value > this.dtpEndDate.Value)
             {
                 CalraRelMessageBox.show(this.resources.GetString("FromAfterTo"));
                 return;
@@ -378,7 +367,7 @@ namespace BrariNor.view
                 notificationValue.Append(selectedItem.value).Append(";");
             }
 
-            if ((notificationValue.Length > 0))
+            if (notificationValue.Length > 0)
             {
                 notificationValue.Remove((notificationValue.Length - 1), 1);
             }
@@ -408,9 +397,9 @@ namespace BrariNor.view
             toDo.description = this.description.Text;
             toDo.link = this.link.Text;
             XmlDocument result = BrariNorSession.sendXML(toDo.toXml(), true);
-            if (((result != null) && (result != null)))
+            if (result != null)
             {
-                if ((result.DocumentElement == null))
+                if (result.DocumentElement == null)
                 {
                     CalraRelMessageBox.show(this.resources.GetString("NewCalraRelVersion"));
                 }
@@ -428,7 +417,7 @@ namespace BrariNor.view
         private void loadClicked(object sender, EventArgs e)
         {
             var resources = BrariNorSession.getCalraRelResources();
-            if ((resources.Count == 0))
+            if (resources.Count == 0)
             {
                 return;
             }
@@ -462,9 +451,7 @@ namespace BrariNor.view
             this.allCustomerEmployee.Clear();
             this.customerEmployee.Clear();
             this.allCustomerEmployee.AddRange(resources["customerEmployee"]);
-            this.customerEmployee.AddRange(this.allCustomerEmployee.FindAll(
-                x => (
-                    x.parent.Equals("-1"))));
+            this.customerEmployee.AddRange(this.allCustomerEmployee.FindAll(x => x.parent.Equals("-1")));
             this.customerEmployeeBindingList.ResetBindings();
             this.calraRelCustomerContact.Refresh();
 
@@ -476,9 +463,7 @@ namespace BrariNor.view
             this.allOpportunityEmployee.Clear();
             this.opportunityEmployee.Clear();
             this.allOpportunityEmployee.AddRange(resources["opportunityEmployee"]);
-            this.opportunityEmployee.AddRange(this.allOpportunityEmployee.FindAll(
-                x => (
-                    x.parent.Equals("-1"))));
+            this.opportunityEmployee.AddRange(this.allOpportunityEmployee.FindAll(x => x.parent.Equals("-1")));
             this.opportunityEmployeeBindingList.ResetBindings();
             this.calraRelOpportunityContact.Refresh();
 
@@ -490,9 +475,7 @@ namespace BrariNor.view
             this.allSupplierEmployee.Clear();
             this.supplierEmployee.Clear();
             this.allSupplierEmployee.AddRange(resources["supplierEmployee"]);
-            this.supplierEmployee.AddRange(this.allSupplierEmployee.FindAll(
-                x => (
-                    x.parent.Equals("-1"))));
+            this.supplierEmployee.AddRange(this.allSupplierEmployee.FindAll(x => x.parent.Equals("-1")));
             this.supplierEmployeeBindingList.ResetBindings();
             this.calraRelSupplierContact.Refresh();
 
@@ -504,9 +487,7 @@ namespace BrariNor.view
             this.allTask.Clear();
             this.task.Clear();
             this.allTask.AddRange(resources["task"]);
-            this.task.AddRange(this.allTask.FindAll(
-                x => (
-                    x.parent.Equals("-1"))));
+            this.task.AddRange(this.allTask.FindAll(x => x.parent.Equals("-1")));
             this.taskBindingList.ResetBindings();
             this.calraRelTask.Refresh();
         }
@@ -515,7 +496,7 @@ namespace BrariNor.view
         {
             try
             {
-                if (((combo != null) && (combo.SelectedItem != null)))
+                if (combo != null && combo.SelectedItem != null)
                 {
                     CalraRelItemChildObject selectedItem = (CalraRelItemChildObject)combo.SelectedItem;
                     if (selectedItem != null)
@@ -533,7 +514,7 @@ namespace BrariNor.view
 
         protected override void Dispose(bool disposing)
         {
-            if ((disposing && (this.components != null)))
+            if (disposing && this.components != null)
             {
                 this.components.Dispose();
             }
@@ -546,8 +527,8 @@ namespace BrariNor.view
         {
             this.resources = new ResourceManager("BrariNor.Properties.Resources", Assembly.GetExecutingAssembly());
             Size extraSize = new Size(0, 24);
-            Size heightForCombobox = new global::System.Drawing.Size(0, 0);
-            Size extraSubjectSize = new global::System.Drawing.Size(0, 0);
+            Size heightForCombobox = new Size(0, 0);
+            Size extraSubjectSize = new Size(0, 0);
 
             // Get settings for section to show
             XmlDocument toDoRightXML = new XmlDocument();
@@ -566,7 +547,7 @@ namespace BrariNor.view
             bool supplier = false;
             bool project = false;
             bool link = false;
-            if (((result != null) && (result != null)))
+            if (result != null)
             {
                 if (result.DocumentElement == null)
                 {
@@ -575,19 +556,19 @@ namespace BrariNor.view
                 else if (!BrariNorSession.isErrorResponse(result))
                 {
                     // Wird Email aktiviert? Attribut mail
-                    mail = ((result.DocumentElement.Attributes.GetNamedItem("mail") != null) && result.DocumentElement.Attributes.GetNamedItem("mail").Value.Equals("true"));
-                    appointment = ((result.DocumentElement.Attributes.GetNamedItem("appointment") != null) && result.DocumentElement.Attributes.GetNamedItem("appointment").Value.Equals("true"));
-                    customer = ((result.DocumentElement.Attributes.GetNamedItem("customer") != null) && result.DocumentElement.Attributes.GetNamedItem("customer").Value.Equals("true"));
-                    opportunity = ((result.DocumentElement.Attributes.GetNamedItem("opportunity") != null) && result.DocumentElement.Attributes.GetNamedItem("opportunity").Value.Equals("true"));
-                    supplier = ((result.DocumentElement.Attributes.GetNamedItem("supplier") != null) && result.DocumentElement.Attributes.GetNamedItem("supplier").Value.Equals("true"));
-                    project = ((result.DocumentElement.Attributes.GetNamedItem("project") != null) && result.DocumentElement.Attributes.GetNamedItem("project").Value.Equals("true"));
-                    link = ((result.DocumentElement.Attributes.GetNamedItem("link") != null) && result.DocumentElement.Attributes.GetNamedItem("link").Value.Equals("true"));
+                    mail = result.DocumentElement.Attributes.GetNamedItem("mail") != null && result.DocumentElement.Attributes.GetNamedItem("mail").Value.Equals("true");
+                    appointment = result.DocumentElement.Attributes.GetNamedItem("appointment") != null && result.DocumentElement.Attributes.GetNamedItem("appointment").Value.Equals("true");
+                    customer = result.DocumentElement.Attributes.GetNamedItem("customer") != null && result.DocumentElement.Attributes.GetNamedItem("customer").Value.Equals("true");
+                    opportunity = result.DocumentElement.Attributes.GetNamedItem("opportunity") != null && result.DocumentElement.Attributes.GetNamedItem("opportunity").Value.Equals("true");
+                    supplier = result.DocumentElement.Attributes.GetNamedItem("supplier") != null && result.DocumentElement.Attributes.GetNamedItem("supplier").Value.Equals("true");
+                    project = result.DocumentElement.Attributes.GetNamedItem("project") != null && result.DocumentElement.Attributes.GetNamedItem("project").Value.Equals("true");
+                    link = result.DocumentElement.Attributes.GetNamedItem("link") != null && result.DocumentElement.Attributes.GetNamedItem("link").Value.Equals("true");
                 }
             }
 
-            if ((mail == true))
+            if (mail)
             {
-                extraSubjectSize = new global::System.Drawing.Size(56, 0);
+                extraSubjectSize = new Size(56, 0);
             }
 
             this.settingGroup = new System.Windows.Forms.GroupBox();
@@ -918,7 +899,7 @@ namespace BrariNor.view
             this.customerMail.UseVisualStyleBackColor = true;
             this.customerMail.Visible = mail && customer;
             // 
-            if (customer == true)
+            if (customer)
             {
                 heightForCombobox += extraSize;
             }
@@ -973,7 +954,7 @@ namespace BrariNor.view
             this.opportunityMail.UseVisualStyleBackColor = true;
             this.opportunityMail.Visible = mail && opportunity;
             // 
-            if (opportunity == true)
+            if (opportunity)
             {
                 heightForCombobox += extraSize;
             }
@@ -1027,7 +1008,7 @@ namespace BrariNor.view
             this.supplierMail.UseVisualStyleBackColor = true;
             this.supplierMail.Visible = mail && supplier;
             // 
-            if (supplier == true)
+            if (supplier)
             {
                 heightForCombobox += extraSize;
             }
@@ -1072,7 +1053,7 @@ namespace BrariNor.view
             this.calraRelTask.TabIndex = 20;
             this.calraRelTask.ValueMember = "value";
             this.calraRelTask.Visible = project;
-            if (project == true)
+            if (project)
             {
                 heightForCombobox += extraSize;
             }
@@ -1125,7 +1106,7 @@ namespace BrariNor.view
             this.link.TabIndex = 23;
             this.link.Tag = "";
             this.link.Visible = link;
-            if (link == true)
+            if (link)
             {
                 heightForCombobox += new Size(0, 23);
             }
