@@ -1,175 +1,92 @@
 namespace BrariNor.view
 {
     using System;
-
     using System.Collections.Generic;
-
     using System.ComponentModel;
-
     using System.Drawing;
-
     using System.Linq;
-
     using System.Reflection;
-
     using System.Resources;
-
     using System.Runtime.CompilerServices;
-
     using System.Text;
-
     using System.Windows.Forms;
-
     using System.Xml;
-
     using BrariNor.control;
-
     using BrariNor.model;
 
     public class CalraRelToDoForm : CalraRelForm
     {
         private IContainer components = null;
-
         private GroupBox settingGroup;
-
         private Label calraRelAppointmentLabel;
-
         private CheckBox appointment;
-
         private Label calraRelPrivatLabel;
-
         private CheckBox privat;
-
         private Label calraRelPriorityLabel;
-
         private ComboBox calraRelPriority;
-
         private Label calraRelStartLabel;
-
         private DateTimePicker dtpStartDate;
-
         private DateTimePicker dtpStartTime;
-
         private Label calraRelEndLabel;
-
         private DateTimePicker dtpEndDate;
-
         private DateTimePicker dtpEndTime;
-
         private Label calraRelCustomerLabel;
-
         private ComboBox calraRelCustomer;
-
         private Label calraRelOpportunityLabel;
-
         private ComboBox calraRelOpportunity;
-
         private Label calraRelSupplierLabel;
-
         private ComboBox calraRelSupplier;
-
         private Label calraRelProjectLabel;
-
         private ComboBox calraRelProject;
-
         private Label calraRelReminderLabel;
-
         private CheckedComboBox calraRelReminder;
-
         private Label calraRelEmployeeLabel;
-
         private ComboBox calraRelEmployee;
-
         private Label calraRelCustomerContactLabel;
-
         private ComboBox calraRelCustomerContact;
-
         private Label calraRelOpportunityContactLabel;
-
         private ComboBox calraRelOpportunityContact;
-
         private Label calraRelSupplierContactLabel;
-
         private ComboBox calraRelSupplierContact;
-
         private Label calraRelTaskLabel;
-
         private ComboBox calraRelTask;
-
         private Label calraRelEmailLabel;
-
         private CheckBox employeeMail;
-
         private CheckBox customerMail;
-
         private CheckBox opportunityMail;
-
         private CheckBox supplierMail;
-
         private Label subjectLabel;
-
         private TextBox subject;
-
         private Label descriptionLabel;
-
         private TextBox description;
-
         private Label linkLabel;
-
         private TextBox link;
-
         private Button btnLoad;
-
         private Button btnSend;
-
         private ResourceManager resources;
-
         private List<CalraRelItemChildObject> priorities;
-
         private BindingList<CalraRelItemChildObject> prioritiesBindingList;
-
         private List<CalraRelItemChildObject> employee;
-
         private BindingList<CalraRelItemChildObject> employeeBindingList;
-
         private List<CalraRelItemChildObject> customer;
-
         private BindingList<CalraRelItemChildObject> customerBindingList;
-
         private List<CalraRelItemChildObject> customerEmployee;
-
         private List<CalraRelItemChildObject> allCustomerEmployee;
-
         private BindingList<CalraRelItemChildObject> customerEmployeeBindingList;
-
         private List<CalraRelItemChildObject> opportunity;
-
         private BindingList<CalraRelItemChildObject> opportunityBindingList;
-
         private List<CalraRelItemChildObject> opportunityEmployee;
-
         private List<CalraRelItemChildObject> allOpportunityEmployee;
-
         private BindingList<CalraRelItemChildObject> opportunityEmployeeBindingList;
-
         private List<CalraRelItemChildObject> supplier;
-
         private BindingList<CalraRelItemChildObject> supplierBindingList;
-
         private List<CalraRelItemChildObject> supplierEmployee;
-
         private List<CalraRelItemChildObject> allSupplierEmployee;
-
         private BindingList<CalraRelItemChildObject> supplierEmployeeBindingList;
-
         private List<CalraRelItemChildObject> project;
-
         private BindingList<CalraRelItemChildObject> projectBindingList;
-
         private List<CalraRelItemChildObject> task;
-
         private List<CalraRelItemChildObject> allTask;
-
         private BindingList<CalraRelItemChildObject> taskBindingList;
 
         public CalraRelToDoForm(string subject, string message)
