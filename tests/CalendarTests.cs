@@ -138,7 +138,7 @@ namespace BrariNor.Tests
                 using (Dialogs dialogs = new Dialogs())
                 {
                     // the window got the CRM's calendars; then the CRM answers with nothing
-                    synchronize(dialogs, false, () => url = Settings.set("url", Host.emptyServer()));
+                    synchronize(dialogs, false, () => url = Settings.set("url", Host.server("", new List<string>())));
                     Assert.Equal("Error: Root element is missing.", dialogs.messages.Single());
                 }
             }
@@ -212,6 +212,19 @@ namespace BrariNor.Tests
             Assert.Equal(mine.EntryID, crmAppointment("Team lunch").GetAttribute("outlookid"));
             Assert.Equal("1", crmAppointment("Team lunch").GetAttribute("calendar"));
             Assert.NotNull(outlookAppointment("Kick-off Alpha Website"));
+
+            // an error answer is no sync data: nothing goes back to the CRM as its status
+            List<string> requests = new List<string>();
+            string url = Settings.set("url", Host.server("<appointmentData success='false' msg='Login failed' />", requests));
+            try
+            {
+                Globals.CalraRelAddIn.appSync.syncMethod();
+            }
+            finally
+            {
+                Settings.set("url", url);
+            }
+            Assert.Contains("<appointmentData>", requests.Single());
 
             // a run that fails does not end the periodic sync
             int runs = 0;

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -65,14 +66,24 @@ namespace BrariNor.Tests
             return port;
         }
 
-        /// <summary>A server on 127.0.0.1 answering every request with HTTP 200 and an empty body; gives its url.</summary>
-        public static string emptyServer()
+        /// <summary>A server on 127.0.0.1 answering every request with HTTP 200 and the given body, noting the requests; gives its url.</summary>
+        public static string server(string body, List<string> requests)
         {
             string url = "http://127.0.0.1:" + freePort() + "/";
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(url);
             listener.Start();
-            new Thread(() => { while (true) listener.GetContext().Response.Close(); }) { IsBackground = true }.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    HttpListenerContext context = listener.GetContext();
+                    requests.Add(new StreamReader(context.Request.InputStream).ReadToEnd());
+                    byte[] answer = System.Text.Encoding.UTF8.GetBytes(body);
+                    context.Response.OutputStream.Write(answer, 0, answer.Length);
+                    context.Response.Close();
+                }
+            }) { IsBackground = true }.Start();
             return url;
         }
 

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.IO;
 using System.Linq;
@@ -43,7 +44,7 @@ namespace BrariNor.Tests
                     // a server whose answer is empty: an error, no crash
                     TextBox url = Host.control<TextBox>(settings, "serverUrl");
                     string crmUrl = url.Text;
-                    url.Text = Host.emptyServer();
+                    url.Text = Host.server("", new List<string>());
                     Host.control<Button>(settings, "TestConnection").PerformClick();
                     url.Text = crmUrl;
                     password.Text = "geheim";

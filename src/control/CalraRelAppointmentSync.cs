@@ -301,7 +301,7 @@ namespace BrariNor.control
 
             if (autosync != -1 && autosync != 5)
             {
-                log.Info("Start Thread for AutoSync - Thread will run every " + ts.Hours + ":" + ts.Minutes + " (HH:mm).");
+                log.Info("Start Thread for AutoSync - Thread will run every " + (int)ts.TotalHours + ":" + ts.Minutes + " (HH:mm).");
                 var firstTask = RunPeriodically(syncMethod, ts, tokenSource.Token);
                 var secondTask = ExecuteOnlyOnce(syncMethodOnce, TimeSpan.FromMinutes(2));
             }
@@ -364,7 +364,7 @@ namespace BrariNor.control
                 {
                     BrariNorSession.showMessage(xmlResponse);
                 }
-                else if (xmlResponse != null)
+                else if (xmlResponse != null && !BrariNorSession.isErrorResponse(xmlResponse))
                 {
                     log.Info("Start XML response from CalraRel");
                     log.Info(xmlResponse.OuterXml);
@@ -490,7 +490,7 @@ namespace BrariNor.control
                             }
                             if (data.Count > 0)
                             {
-                                CalraRelConflictForm form = new CalraRelConflictForm(data);
+                                using CalraRelConflictForm form = new CalraRelConflictForm(data);
                                 DialogResult dialogResult = form.ShowDialog();
                                 if (dialogResult == DialogResult.OK)
                                 {
@@ -530,6 +530,7 @@ namespace BrariNor.control
                                                     {
                                                         log.Info("Conflict Change Exception", e);
                                                         log.Info("Conflict that creates Exception: " + conflictResult.calraRelItem.OuterXml);
+                                                        result = false;
                                                     }
                                                 }
                                                 else if (conflictResult.calraRelItem != null)
@@ -542,6 +543,7 @@ namespace BrariNor.control
                                                     {
                                                         log.Info("Conflict Add Exception", e);
                                                         log.Info("Conflict that creates Exception: " + conflictResult.calraRelItem.OuterXml);
+                                                        result = false;
                                                     }
                                                 }
                                                 else if (conflictResult.olItem != null)
@@ -554,6 +556,7 @@ namespace BrariNor.control
                                                     {
                                                         log.Info("Conflict Delete Exception", e);
                                                         log.Info("Conflict that creates Exception: " + conflictResult.olItem.EntryID);
+                                                        result = false;
                                                     }
                                                 }
 
@@ -570,6 +573,7 @@ namespace BrariNor.control
                         {
                             log.Info("SolveConflict Exception", e);
                             log.Info("Appointments that creates Exception: " + conflictsNode.OuterXml);
+                            result = false;
                         }
                     }
 
@@ -1083,6 +1087,7 @@ namespace BrariNor.control
 
             if (Marshal.IsComObject(objNewItem)) Marshal.ReleaseComObject(objNewItem);
             objNewItem = getOutlookAppointment(outlookId);
+            if (objNewItem != null && Marshal.IsComObject(objNewItem)) Marshal.ReleaseComObject(objNewItem);
             XmlAttribute attribute = null;
 
             attribute = doc.CreateAttribute("", "timoid", "");
@@ -1265,7 +1270,7 @@ namespace BrariNor.control
                         try
                         {
                             recurringItem.Close(OlInspectorClose.olSave);
-                            Marshal.ReleaseComObject(occurrenceItem);
+                            if (occurrenceItem != null) Marshal.ReleaseComObject(occurrenceItem);
                             Marshal.ReleaseComObject(recurringItem);
                             Marshal.ReleaseComObject(recurringPattern);
                         }
