@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Windows.Forms;
 using System.Xml;
 using BrariNor.model;
@@ -22,6 +23,9 @@ namespace BrariNor.Tests
         }
 
         public void Dispose() => Host.closeAll();
+
+        /// <summary>A non-mail item in the selection, as a meeting request is.</summary>
+        private AppointmentItem meeting() => (AppointmentItem)host.outlook.Session.GetDefaultFolder(OlDefaultFolders.olFolderCalendar).Items.Add(OlItemType.olAppointmentItem);
 
         private XmlElement[] activities() => host.crm().SelectNodes("/crm/activities/activity").OfType<XmlElement>().ToArray();
 
@@ -48,8 +52,8 @@ namespace BrariNor.Tests
                 Assert.Equal("o1", activities()[2].GetAttribute("opportunityId"));
                 Assert.Contains("Opportunity: Gamma Neubau", dialogs.messages.Last());
 
-                // context menu: an address of two contacts, then one of none: the search window
-                host.press("CalraRelAutoSyncMenu", host.select(shared).Selection);
+                // context menu: an address of two contacts, then one of none: the search window; other items are passed over
+                host.press("CalraRelAutoSyncMenu", host.select(meeting(), shared).Selection);
                 Assert.Equal(new[] { "Petra Pohl", "Udo Ulm" }, Host.control<DataGridView>(Host.open<CalraRelSearchForm>(), "dataGridView").Rows.Cast<DataGridViewRow>()
                     .Where(r => !r.IsNewRow).Select(r => r.Cells["customerEmployeeName"].Value));
                 host.press("CalraRelAutoSyncMenu", host.select(unknown).Selection);
@@ -63,7 +67,7 @@ namespace BrariNor.Tests
         public void searchWindowStoresMailWithChosenRow()
         {
             MailItem unknown = host.mail("news@nowhere.example", "Newsletter");
-            host.press("CalraRelManuelSyncMenu", host.select(unknown).Selection);
+            host.press("CalraRelManuelSyncMenu", host.select(meeting(), unknown).Selection);
             host.press("CalraRelManuelSyncButton", unknown.GetInspector);
             host.press("CalraRelManuelSync", host.outlook.ActiveExplorer());
             Assert.Equal(3, Application.OpenForms.OfType<CalraRelSearchForm>().Count());
@@ -73,6 +77,8 @@ namespace BrariNor.Tests
             {
                 Host.control<Button>(search, "btnSynchronize").PerformClick();
                 Assert.Equal("Please choose a result first.", dialogs.messages.Single());
+                Host.control<Button>(search, "btnSearch").PerformClick();
+                Assert.Equal("Please enter a search term.", dialogs.messages.Last());
 
                 Host.control<TextBox>(search, "SearchTerm").Text = "ULM";
                 Host.control<ComboBox>(search, "SearchObject").SelectedValue = "2";
@@ -101,7 +107,7 @@ namespace BrariNor.Tests
         public void toDoWindowLoadsResourcesNarrowsContactsAndSaves()
         {
             MailItem mail = host.mail("karl.kunde@alpha.example", "Call back");
-            host.press("CalraRelToDoMenu", host.select(mail).Selection);
+            host.press("CalraRelToDoMenu", host.select(meeting(), mail).Selection);
             CalraRelToDoForm toDo = Host.open<CalraRelToDoForm>();
             TextBox subject = Host.control<TextBox>(toDo, "subject");
             Assert.Equal("Call back", subject.Text);
@@ -121,7 +127,8 @@ namespace BrariNor.Tests
             Assert.Equal(endDate.Value.AddMinutes(-15), startDate.Value);
 
             Host.control<Button>(toDo, "btnLoad").PerformClick();
-            Assert.Equal(3, Host.control<CheckedComboBox>(toDo, "calraRelReminder").Items.Count);
+            CheckedComboBox reminder = Host.control<CheckedComboBox>(toDo, "calraRelReminder");
+            Assert.Equal(3, reminder.Items.Count);
             ComboBox customer = Host.control<ComboBox>(toDo, "calraRelCustomer");
             ComboBox contact = Host.control<ComboBox>(toDo, "calraRelCustomerContact");
             customer.SelectedIndex = customer.Items.Cast<CalraRelItemChildObject>().ToList().FindIndex(c => c.value == "c2");
@@ -149,6 +156,7 @@ namespace BrariNor.Tests
             Assert.Equal("p1", stored.GetAttribute("project"));
             Assert.Equal("-1", stored.GetAttribute("notification"));
             Assert.DoesNotContain(toDo, Application.OpenForms.OfType<CalraRelToDoForm>());
+            Assert.True(((Control)typeof(CheckedComboBox).GetField("list", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(reminder)).IsDisposed);
         }
     }
 }

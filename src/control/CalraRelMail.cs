@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Text;
 using System.Runtime.InteropServices;
 using System.Windows.Forms;
@@ -134,7 +135,7 @@ namespace BrariNor.control
             if (control.Context is Selection)
             {
                 Selection selection = control.Context as Selection;
-                foreach (MailItem mailItem in selection)
+                foreach (MailItem mailItem in selection.OfType<MailItem>())
                 {
                     TimOCRMActivity crmActivity = crmSync.mailToCRMActivity(mailItem);
                     crmSync.sendCRMActivityData(crmActivity);
@@ -147,7 +148,7 @@ namespace BrariNor.control
             if (control.Context is Selection)
             {
                 Selection selection = control.Context as Selection;
-                foreach (MailItem mailItem in selection)
+                foreach (MailItem mailItem in selection.OfType<MailItem>())
                 {
                     TimOCRMActivity crmActivity = crmSync.mailToCRMActivity(mailItem);
                     new CalraRelSearchForm(crmSync, crmActivity).Show();
@@ -172,7 +173,7 @@ namespace BrariNor.control
             if (control.Context is Selection)
             {
                 Selection selection = control.Context as Selection;
-                foreach (MailItem mailItem in selection)
+                foreach (MailItem mailItem in selection.OfType<MailItem>())
                 {
                     CalraRelToDoForm calrarelToDoForm = new CalraRelToDoForm(mailItem.Subject, BrariNorSession.SanitizeForXml(mailItem.Body));
                     calrarelToDoForm.Show();

@@ -102,7 +102,7 @@ namespace BrariNor.view
         private void button1_Click(System.Object sender, System.EventArgs e)
         {
 
-            if (SearchField.Text.Equals(""))
+            if (SearchTerm.Text.Equals(""))
             {
                 CalraRelMessageBox.show(resources.GetString("EmptyError"));
                 return;

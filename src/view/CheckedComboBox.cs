@@ -63,6 +63,16 @@ namespace BrariNor.view
             this.dropDown.Show(this, 0, this.Height);
         }
 
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                this.dropDown.Dispose();
+                this.list.Dispose();
+            }
+            base.Dispose(disposing);
+        }
+
         private void listItemCheck(object sender, ItemCheckEventArgs e)
         {
             List<string> names = new List<string>();
