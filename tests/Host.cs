@@ -73,13 +73,13 @@ namespace BrariNor.Tests
             HttpListener listener = new HttpListener();
             listener.Prefixes.Add(url);
             listener.Start();
+            byte[] answer = System.Text.Encoding.UTF8.GetBytes(body);
             new Thread(() =>
             {
                 while (true)
                 {
                     HttpListenerContext context = listener.GetContext();
                     requests.Add(new StreamReader(context.Request.InputStream).ReadToEnd());
-                    byte[] answer = System.Text.Encoding.UTF8.GetBytes(body);
                     context.Response.OutputStream.Write(answer, 0, answer.Length);
                     context.Response.Close();
                 }

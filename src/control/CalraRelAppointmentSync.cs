@@ -360,11 +360,14 @@ namespace BrariNor.control
             if (xmlForSend != null)
             {
                 xmlResponse = BrariNorSession.sendXML(xmlForSend, showMessages);
-                if (BrariNorSession.isErrorResponse(xmlResponse) && showErrorMessages)
+                if (BrariNorSession.isErrorResponse(xmlResponse))
                 {
-                    BrariNorSession.showMessage(xmlResponse);
+                    if (showErrorMessages)
+                    {
+                        BrariNorSession.showMessage(xmlResponse);
+                    }
                 }
-                else if (xmlResponse != null && !BrariNorSession.isErrorResponse(xmlResponse))
+                else if (xmlResponse != null)
                 {
                     log.Info("Start XML response from CalraRel");
                     log.Info(xmlResponse.OuterXml);
